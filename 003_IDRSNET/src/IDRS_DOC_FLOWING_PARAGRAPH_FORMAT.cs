@@ -1,0 +1,70 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace IDRSNET
+{
+   /// <summary>
+   /// xParagraphs points to a contiguous native array of uiParagraphCount IDRS_DOC_PARAGRAPH
+   /// records, and pParagraphStyle to a separately allocated paragraph style.
+   /// </summary>
+   internal struct IDRS_DOC_FLOWING_PARAGRAPH_FORMAT
+   {
+      #region Constructors
+
+      public IDRS_DOC_FLOWING_PARAGRAPH_FORMAT(IntPtr ptr)
+      {
+         if (ptr != IntPtr.Zero)
+         {
+            this = (IDRS_DOC_FLOWING_PARAGRAPH_FORMAT)Marshal.PtrToStructure(ptr, typeof(IDRS_DOC_FLOWING_PARAGRAPH_FORMAT));
+         }
+         else
+         {
+            this = new IDRS_DOC_FLOWING_PARAGRAPH_FORMAT();
+         }
+      }
+
+      public IDRS_DOC_FLOWING_PARAGRAPH_FORMAT(CIDRSDocFlowingParagraphFormat _class)
+      {
+         // Paragraphs are packed with stride lSize. ParagraphCount sets both the allocation size
+         // and the loop, so Paragraphs must hold at least that many entries.
+         var lSize = Marshal.SizeOf(typeof(IDRS_DOC_PARAGRAPH));
+         xParagraphs = Marshal.AllocHGlobal(lSize * (int)_class.ParagraphCount);
+         Int64 lPtr;
+         // The address is read at the process pointer width so the stride arithmetic uses the real
+         // address.
+         if (RuntimeInformation.ProcessArchitecture == Architecture.X86)
+         {
+            lPtr = ((IntPtr)xParagraphs).ToInt32();
+         }
+         else
+         {
+            lPtr = ((IntPtr)xParagraphs).ToInt64();
+         }
+
+         for (int i = 0; i < _class.ParagraphCount; i++)
+         {
+            var ptr = new IntPtr(lPtr);
+            Marshal.StructureToPtr(_class.Paragraphs[i].ToStruct(), ptr, false);
+            lPtr = lPtr + lSize;
+         }
+
+         uiParagraphCount = _class.ParagraphCount;
+         rcCoordinates = _class.Coordinates.ToStruct();
+         pParagraphStyle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IDRS_DOC_PARAGRAPH_STYLE)));
+         // The style block is freshly allocated, so a true fDeleteOld would free whatever garbage
+         // pointers it happens to contain.
+         Marshal.StructureToPtr(_class.ParagraphStyle.ToStruct(), pParagraphStyle, true);
+      }
+
+      #endregion
+
+      #region Variables
+
+      public IntPtr xParagraphs;
+      public uint uiParagraphCount;
+      public IDRS_RECT rcCoordinates;
+      public IntPtr pParagraphStyle;
+
+      #endregion
+   }
+}

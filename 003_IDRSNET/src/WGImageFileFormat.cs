@@ -1,0 +1,9 @@
+namespace IDRSNET
+{
+    /// <summary>
+    /// Placeholder glue type with no members.
+    /// </summary>
+    internal class WGImageFileFormat : WrapperGlue
+    {
+    };
+}

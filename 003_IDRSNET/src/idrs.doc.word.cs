@@ -1,0 +1,152 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace IDRSNET
+{
+    //Struktura [IDRS_DOC_WORD] przechowuje informacje o słowie rozpoznanej strony.
+
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    internal struct IDRS_DOC_WORD
+    {
+        public uint uiTextElementCount;
+        public IntPtr xTextElements;
+
+        public IDRS_RECT rcCoordinates;
+
+        /// <summary>
+        /// A BOOL-style integer where anything non-zero means the word was found in the dictionary.
+        /// </summary>
+        public int bFoundInDictionary;
+
+        public IntPtr pFormat;
+
+        /// <summary>
+        /// A null pointer yields a word with no text elements and a null format pointer.
+        /// </summary>
+        public IDRS_DOC_WORD(IntPtr ptr)
+        {
+            if (ptr != IntPtr.Zero)
+                this = Marshal.PtrToStructure<IDRS_DOC_WORD>(ptr);
+            else
+                this = new IDRS_DOC_WORD();
+
+        }
+
+        /// <summary>
+        /// Allocates the text element array and the word format block in native memory; each
+        /// element marshalled here allocates its own blocks too.
+        /// </summary>
+        public IDRS_DOC_WORD(CIDRSDocWord _class)
+        {
+            uiTextElementCount = _class.TextElementCount;
+            int intSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT>();
+            // Sized from TextElementCount, which must not exceed TextElements.Length.
+            xTextElements = Marshal.AllocHGlobal((int)(intSize * _class.TextElementCount));
+            long index;
+            if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
+            {
+                index = xTextElements.ToInt32();
+            }
+            else
+            {
+                index = xTextElements.ToInt64();
+            }
+            for (int i = 0; i < _class.TextElementCount; i++)
+            {
+                IntPtr arrayItem = new IntPtr(index);
+                // fDeleteOld is false because the slot is newly allocated memory.
+                Marshal.StructureToPtr<IDRS_DOC_TEXT_ELEMENT>(((CIDRSDocTextElement)_class.TextElements[i]).ToStruct(), arrayItem, false);
+                index += intSize;
+            }
+            rcCoordinates = _class.Coordinates.ToStruct();
+            bFoundInDictionary = _class.FoundInDictionary == true ? 1 : 0;
+            pFormat = Marshal.AllocHGlobal(Marshal.SizeOf<IDRS_DOC_WORD_FORMAT>());
+            // fDeleteOld is true on memory that was just allocated, the same as for the text
+            // element format.
+            Marshal.StructureToPtr<IDRS_DOC_WORD_FORMAT>(_class.Format.ToStruct(), pFormat, true);
+        }
+    }
+
+    public class CIDRSDocWord
+    {
+        public CIDRSDocWord() { }
+        ~CIDRSDocWord() { }
+
+        internal CIDRSDocWord(IDRS_DOC_WORD _struct)
+        {
+            Update(_struct);
+        }
+
+        /// <summary>
+        /// Fills this object from a native word, reading each text element by stepping from
+        /// xTextElements by the element struct size.
+        /// </summary>
+        internal void Update(IDRS_DOC_WORD _struct)
+        {
+            TextElementCount = _struct.uiTextElementCount;
+            TextElements = new CIDRSDocTextElement[_struct.uiTextElementCount];
+            int intSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT>();
+            for (int i = 0; i < TextElements.Length; i++)
+            {
+                IntPtr _xObjDescr;
+                if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
+                {
+                    _xObjDescr = new IntPtr(_struct.xTextElements.ToInt32() + i * intSize);
+                }
+                else
+                {
+                    _xObjDescr = new IntPtr(_struct.xTextElements.ToInt64() + i * intSize);
+                }
+                IDRS_DOC_TEXT_ELEMENT strPtr = new IDRS_DOC_TEXT_ELEMENT(_xObjDescr);
+                TextElements[i] = new CIDRSDocTextElement(strPtr);
+            }
+            Coordinates = new CIDRSRect(_struct.rcCoordinates);
+            FoundInDictionary = _struct.bFoundInDictionary == 0 ? false : true;
+            // A null pFormat produces a word format with no tabulations.
+            IDRS_DOC_WORD_FORMAT _structFormat = new IDRS_DOC_WORD_FORMAT(_struct.pFormat);
+            Format = new CIDRSDocWordFormat(_structFormat);
+        }
+        /// <summary>
+        /// Returns a struct that owns new native blocks for its elements and its format; they are
+        /// not freed here.
+        /// </summary>
+        internal IDRS_DOC_WORD ToStruct()
+        {
+            IDRS_DOC_WORD _struct = new IDRS_DOC_WORD();
+
+            _struct.uiTextElementCount = TextElementCount;
+            int intSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT>();
+            _struct.xTextElements = Marshal.AllocHGlobal((int)(intSize * TextElementCount));
+            long index; 
+            if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
+            {
+               index = _struct.xTextElements.ToInt32();
+            }
+            else
+            {
+                index = _struct.xTextElements.ToInt64();
+            }
+            for (int i = 0; i < TextElementCount; i++)
+            {
+                IntPtr arrayItem = new IntPtr(index);
+                Marshal.StructureToPtr<IDRS_DOC_TEXT_ELEMENT>(TextElements[i].ToStruct(), arrayItem, false);
+                index += intSize;
+            }
+            _struct.rcCoordinates = Coordinates.ToStruct();
+            _struct.bFoundInDictionary = FoundInDictionary == true ? 1 : 0;
+            _struct.pFormat = Marshal.AllocHGlobal(Marshal.SizeOf<IDRS_DOC_WORD_FORMAT>());
+            Marshal.StructureToPtr<IDRS_DOC_WORD_FORMAT>(Format.ToStruct(), _struct.pFormat, true);
+
+            return _struct;
+        }
+
+        public UInt32 TextElementCount { get; set; }
+        public CIDRSDocTextElement[] TextElements { get; set; }
+
+        public CIDRSRect Coordinates { get; set; }
+
+        public Boolean FoundInDictionary { get; set; }
+
+        public CIDRSDocWordFormat Format { get; set; }
+    }
+}
