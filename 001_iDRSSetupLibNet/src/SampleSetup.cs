@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Reflection;
 using IDRSNET;
+using LicenseType = IDRSNET.IDRS_LICENSE_TYPE;
+using Module = IDRSNET.Module;
 
 namespace iDRSSetupLibNet
 {
