@@ -108,6 +108,14 @@ namespace IDRSNET
 
             return res;
         }
+
+        internal System.IntPtr GetPointer() { return m_classPointer; }
+
+        internal void SetPointer(System.IntPtr ptr)
+        {
+            m_classPointer = ptr;
+            m_isClassPointerFromCreate = false;
+        }
     };
 
     // Responsibility: Helper Wrapper Glue for CAdvancedDecision class

@@ -117,6 +117,10 @@ namespace IDRSNET
 			m_classPointer = IntPtr.Zero;
 		}
 
+		internal IntPtr GetPointer()
+		{
+			return m_classPointer;
+		}
 
 		/// <summary>
 		/// pvMem must point to at least uiToRead writable bytes; the return is the count actually

@@ -6,7 +6,7 @@ namespace IDRSNET
 	/// Adapts a .NET Stream to the native stream interface by handing the engine callbacks that
 	/// forward to the user stream.
 	/// </summary>
-	internal class WGStreamHelper
+	internal partial class WGStreamHelper
 	{
 		private WGStream m_wgStream;
 
@@ -77,11 +77,6 @@ namespace IDRSNET
 			return num;
 		}
 
-		internal uint Read(IntPtr pvMem, uint uiToRead)
-		{
-			return ReadUsingHeap(pvMem, uiToRead);
-		}
-
 		internal uint WriteUsingHeap(IntPtr pvMem, uint uiToWrite)
 		{
 			// The written count is measured as the change in stream position, so the stream must
@@ -95,11 +90,6 @@ namespace IDRSNET
 			}
 			m_objUserStream.Write(array, 0, (int)uiToWrite);
 			return (uint)(m_objUserStream.Seek(0L, System.IO.SeekOrigin.Current) - position);
-		}
-
-		internal uint Write(IntPtr pvMem, uint uiToWrite)
-		{
-			return WriteUsingHeap(pvMem, uiToWrite);
 		}
 
 		internal ulong Seek(long iOffset, IDRS_SEEK_POSITION spFrom)
