@@ -1,0 +1,64 @@
+using System;
+
+namespace IDRSNET
+{
+    /// <summary>
+    /// Wraps a native barcode-engine extra-operations set with its create and destroy only; the
+    /// glue with the pre- and post-processing operations (WGBarcodeEngineExtraOperationsSet) is
+    /// out of the build.
+    /// </summary>
+    internal class WGBarcodeExtraOperationsSet : WrapperGlue
+    {
+
+    [System.Runtime.InteropServices.DllImport("idrsc16.dll", EntryPoint = "CBarcodeEngineExtraOperationsSet_Create", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        private static extern IntPtr CBarcodeEngineExtraOperationsSet_Create(ref idrs_exception pargException);
+
+    [System.Runtime.InteropServices.DllImport("idrsc16.dll", EntryPoint = "CBarcodeEngineExtraOperationsSet_Destroy", CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        private static extern void CBarcodeEngineExtraOperationsSet_Destroy(IntPtr argCBarcodeEngineExtraOperationsSet, ref idrs_exception pargException);
+        /// <summary>
+        /// Ownership is taken only when isFromCreate is true; otherwise Destroy leaves the native
+        /// object alone.
+        /// </summary>
+        internal WGBarcodeExtraOperationsSet(IntPtr ptr, bool isFromCreate = false)
+        {
+            WrapperGlue.SetDllImportResolver();
+            this.m_classPointer = ptr;
+            this.m_isClassPointerFromCreate = isFromCreate;
+        }
+        internal WGBarcodeExtraOperationsSet()
+        {
+            WrapperGlue.SetDllImportResolver();
+        }
+        internal IntPtr Create()
+        {
+            idrs_exception exceptionInfos = new idrs_exception();
+            m_isClassPointerFromCreate = false;
+            m_classPointer = CBarcodeEngineExtraOperationsSet_Create(ref exceptionInfos);
+            if (exceptionInfos.ErrorCode > 0)
+            {
+                throw new CIDRSException(exceptionInfos);
+            }
+            m_isClassPointerFromCreate = true;
+            return m_classPointer;
+        }
+        /// <summary>
+        /// Does nothing for borrowed or already-destroyed pointers.
+        /// </summary>
+        internal void Destroy()
+        {
+            if ( !m_isClassPointerFromCreate || m_classPointer == IntPtr.Zero)
+                return;
+            idrs_exception exceptionInfos = new idrs_exception();
+            CBarcodeEngineExtraOperationsSet_Destroy(m_classPointer, ref exceptionInfos);
+            if (exceptionInfos.ErrorCode > 0)
+            {
+                throw new CIDRSException(exceptionInfos);
+            }
+            m_classPointer = IntPtr.Zero;
+        }
+        internal IntPtr GetPointer()
+        {
+            return m_classPointer;
+        }
+    }
+}
