@@ -1,3 +1,4 @@
+using BarcodeType = IDRSNET.IDRS_BARCODE_TYPE;
 using System;
 using System.Runtime.InteropServices;
 

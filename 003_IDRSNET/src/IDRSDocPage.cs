@@ -1,3 +1,4 @@
+using Language = IDRSNET.IDRS_LANGUAGE;
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,3 +1,4 @@
+using Language = IDRSNET.IDRS_LANGUAGE;
 namespace IDRSNET
 {
 	using System;
