@@ -32,6 +32,8 @@ SetDllImportResolver(); //Necessary because the class is created by another clas
 
 internal WGAdvancedBinarizeCallback(IntPtr ptr, bool isFromCreate = false) { SetDllImportResolver(); m_classPointer = ptr; m_isClassPointerFromCreate = isFromCreate;}
 
+internal IntPtr GetPointer() { return m_classPointer; }
+
 /// <summary>
 /// The delegate passed here must stay referenced for as long as the native object exists. The
 /// marshaller does not keep it alive.

@@ -31,6 +31,8 @@ SetDllImportResolver(); //Necessary because the class is created by another clas
 
 internal WGAdvancedDespeckleCallback(IntPtr ptr, bool isFromCreate = false) { SetDllImportResolver(); m_classPointer = ptr; m_isClassPointerFromCreate = isFromCreate;}
 
+internal IntPtr GetPointer() { return m_classPointer; }
+
 /// <summary>
 /// The delegate must stay referenced for the lifetime of the native object, because the marshaller
 /// does not root it.
