@@ -98,6 +98,11 @@ namespace IDRSNET
       }
     }
     
+    internal IntPtr GetPointer()
+    {
+      return m_classPointer;
+    }
+    
     /// <summary>
     /// Forwards the image request to a native callback; the integer result is turned into a bool,
     /// with any non-zero value meaning an image was returned.
