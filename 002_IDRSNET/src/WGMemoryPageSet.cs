@@ -157,7 +157,7 @@ namespace IDRSNET
 			}
 			// The returned page wrapper is marked as owning its pointer, so each page obtained
 			// here must be destroyed by its caller.
-			return new IDRSNET.CDocumentOutputPage(func_ret, true);
+			return func_ret == System.IntPtr.Zero ? null : new IDRSNET.CDocumentOutputPage(func_ret, true);
 		}
 	}
 }
