@@ -1,5 +1,5 @@
 /*
- * Stand-in for the native engine (see idrs.h): null-object test, module licences and set-up.
+ * Stand-in for the native engine (see idrs.h), which can't be had here: null-object test, module licences and set-up.
  * Every licence is refused with the licence error of its module; no key is accepted.
  */
 #include "idrs.h"
