@@ -48,6 +48,15 @@ void image_set_white(idrs_image *img, unsigned int x, unsigned int y)
         memset(row + 3 * x, 255, 3);
 }
 
+unsigned long long image_black_pixels(const idrs_image *img)
+{
+    unsigned long long black = 0;
+    for (unsigned int y = 0; img->pixels && y < img->height; y++)
+        for (unsigned int x = 0; x < img->width; x++)
+            black += image_is_black(img, x, y);
+    return black;
+}
+
 EXPORT void *CImage_Create(void *idrs, idrs_exception *ex)
 {
     IDRS_CHECK(idrs == NULL, ex, NULL);

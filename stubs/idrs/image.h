@@ -77,4 +77,7 @@ int image_set(idrs_image *img, int color_mode, unsigned int width, unsigned int 
 /* Turns the pixel white. */
 void image_set_white(idrs_image *img, unsigned int x, unsigned int y);
 
+/* The count of black pixels (image_is_black) of the image; 0 while it is empty. */
+unsigned long long image_black_pixels(const idrs_image *img);
+
 #endif
