@@ -66,6 +66,8 @@ namespace IDRSNET
          m_classPointer = IntPtr.Zero;
       }
 
+      internal IntPtr GetPointer() { return m_classPointer; }
+
       internal IDRSNET.CDocumentOutputPage PopFront()
       {
          idrs_exception pargException = new idrs_exception();

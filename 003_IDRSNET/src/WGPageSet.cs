@@ -148,6 +148,8 @@ namespace IDRSNET
             m_classPointer = IntPtr.Zero;
         }
 
+        internal IntPtr GetPointer() { return m_classPointer; }
+
         /// <summary>
         /// Gets the PageSet's page count
         /// </summary>

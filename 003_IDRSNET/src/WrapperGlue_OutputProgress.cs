@@ -120,6 +120,8 @@ namespace IDRSNET
 
             m_classPointer = System.IntPtr.Zero;
         }
+
+        internal IntPtr GetPointer() { return m_classPointer; }
         #endregion
 
         #region Special functions
