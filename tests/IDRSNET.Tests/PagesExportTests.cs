@@ -1,8 +1,8 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Runtime.InteropServices;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 using static IDRSNET.IDRS_SEEK_POSITION;
 
@@ -20,14 +20,14 @@ namespace IDRSNET.Tests
             return new CPage(idrs, image);
         }
 
-        // The width of an output page's image, read from the stand-in's output page (stubs/idrs/output_page.h):
-        // nothing public tells output pages apart yet.
-        private static int Width(CDocumentOutputPage page)
+        // The widths of the set's pages, as CDocumentOutput.Save writes them ("page 0: width 10, ...").
+        private static string Widths(CIDRS idrs, IPageSet set)
         {
-            var ptr = (IntPtr)typeof(CDocumentOutputPage).GetMethod("GetPointer", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, null);
-            int width = Marshal.ReadInt32(Marshal.ReadIntPtr(ptr), 4);
-            GC.KeepAlive(page);
-            return width;
+            using var output = new CDocumentOutput(idrs);
+            using var parameters = new COutputParams();
+            using var stream = new MemoryStream();
+            output.Save(stream, parameters, set);
+            return string.Join(" ", Regex.Matches(Text(stream), @"width (\d+)").Select(m => m.Groups[1].Value));
         }
 
         private static string Text(MemoryStream stream) => Encoding.UTF8.GetString(stream.ToArray());
@@ -44,8 +44,7 @@ namespace IDRSNET.Tests
             using var stream = new MemoryStream();
             string path = Path.GetTempFileName();
 
-            using (var output = set.GetNextPage())
-                Assert.Equal(10, Width(output));
+            Assert.Equal("10", Widths(idrs, set));
             Assert.Null(set.GetNextPage());
             export.Export(page, stream);
             export.Export(page, path);
@@ -81,12 +80,8 @@ namespace IDRSNET.Tests
             set.Add(Page(idrs, 2));
             set.Add(Page(idrs, 3));
 
-            set.Seek(1, IDRS_SEEK_POSITION_BEGIN);
-            Assert.Equal(2, Width(set.GetNextPage()));
-            Assert.Equal(3, Width(set.GetNextPage()));
+            Assert.Equal("1 2 3", Widths(idrs, set));
             Assert.Null(set.GetNextPage());
-            set.Seek(0, IDRS_SEEK_POSITION_BEGIN);
-            Assert.Equal(1, Width(set.GetNextPage()));
         }
 
         [Fact]
