@@ -10,8 +10,8 @@
 #define SPLIT_TYPE_SIZE 1
 #define SPLIT_TYPE_CUSTOM 2
 
-/* The custom split function that the wrapper hands over (its arguments are the caller's to
- * define); it answers non-zero to split. */
+/* The custom split function that the wrapper hands over; it answers non-zero to split (its
+ * arguments: see document_output.c). */
 typedef int (*split_custom_fn)(unsigned long long arg1, unsigned long long arg2, unsigned int arg3);
 
 typedef struct
