@@ -64,12 +64,8 @@ EXPORT int CExport_GetAppendMode(exporter *e, idrs_exception *ex)
 static int describe_page(const exporter *e, const idrs_page *page, char *text, size_t size)
 {
     const idrs_image *img = page->image;
-    unsigned long long black = 0;
-    for (unsigned int y = 0; img->pixels && y < img->height; y++)
-        for (unsigned int x = 0; x < img->width; x++)
-            black += image_is_black(img, x, y);
     return snprintf(text, size, "export type: %s\nwidth: %u\nheight: %u\nresolution: %u\nblack pixels: %llu\n",
-                    export_types[e->type], img->width, img->height, img->resolution, black);
+                    export_types[e->type], img->width, img->height, img->resolution, image_black_pixels(img));
 }
 
 static int describe_content(const exporter *e, int color_mode, char *text, size_t size)

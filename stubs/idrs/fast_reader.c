@@ -20,7 +20,7 @@
  * An image with no black pixel reports nothing. Rectangles: right and bottom are one past the last
  * black column and row. Each group is read one way only, so no alternative is reported.
  */
-#include "idrs.h"
+#include "image.h"
 #include "decision.h"
 
 #define BARCODE_CODE_128 1
@@ -59,11 +59,6 @@ typedef struct
     unsigned int count;
 } group;
 
-static int is_black(const unsigned char *pixels, unsigned int stride, unsigned int x, unsigned int y)
-{
-    return (pixels[y * stride + x / 8] >> (7 - x % 8)) & 1;
-}
-
 static void add_pixel(idrs_rect *r, int x, int y)
 {
     if (x < r->left) r->left = x;
@@ -75,39 +70,24 @@ static void add_pixel(idrs_rect *r, int x, int y)
 /* Finds the groups of black pixels, left to right; returns their count (*groups: malloc'd). */
 static unsigned int find_groups(const unsigned char *pixels, unsigned int width, unsigned int height, group **groups)
 {
-    unsigned int stride = (width + 7) / 8, count = 0, size = (unsigned int)width * height;
-    unsigned char *seen = calloc(size ? size : 1, 1);
-    unsigned int *stack = malloc((size ? size : 1) * sizeof(unsigned int));
+    idrs_image img = { COLOR_MODE_BW, width, height, 0, (unsigned char *)pixels };
+    size_t size = (size_t)width * height;
+    unsigned int count = 0, box[4];
+    unsigned char *seen = calloc(size + 1, 1);
+    size_t *blob = malloc((size + 1) * sizeof(size_t));
     *groups = NULL;
     for (unsigned int x0 = 0; x0 < width; x0++)
         for (unsigned int y0 = 0; y0 < height; y0++)
         {
-            if (seen[y0 * width + x0] || !is_black(pixels, stride, x0, y0)) continue;
-            group g = { { (int)x0, (int)y0, (int)x0 + 1, (int)y0 + 1 }, 0 };
-            unsigned int top = 0;
-            stack[top++] = y0 * width + x0;
-            seen[y0 * width + x0] = 1;
-            while (top > 0)
-            {
-                unsigned int p = stack[--top], x = p % width, y = p / width;
-                g.count++;
-                add_pixel(&g.rect, (int)x, (int)y);
-                for (int dy = -1; dy <= 1; dy++)
-                    for (int dx = -1; dx <= 1; dx++)
-                    {
-                        long nx = (long)x + dx, ny = (long)y + dy;
-                        if (nx < 0 || ny < 0 || nx >= width || ny >= height) continue;
-                        unsigned int q = (unsigned int)ny * width + (unsigned int)nx;
-                        if (seen[q] || !is_black(pixels, stride, (unsigned int)nx, (unsigned int)ny)) continue;
-                        seen[q] = 1;
-                        stack[top++] = q;
-                    }
-            }
+            size_t i = (size_t)y0 * width + x0;
+            if (seen[i] || !image_is_black(&img, x0, y0)) continue;
+            group g = { { 0, 0, 0, 0 }, (unsigned int)image_blob(&img, seen, i, blob, box) };
+            g.rect = (idrs_rect){ (int)box[0], (int)box[1], (int)box[2] + 1, (int)box[3] + 1 };
             *groups = realloc(*groups, (count + 1) * sizeof(group));
             (*groups)[count++] = g;
         }
     free(seen);
-    free(stack);
+    free(blob);
     return count;
 }
 

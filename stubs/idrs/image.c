@@ -48,6 +48,32 @@ void image_set_white(idrs_image *img, unsigned int x, unsigned int y)
         memset(row + 3 * x, 255, 3);
 }
 
+size_t image_blob(const idrs_image *img, unsigned char *seen, size_t start, size_t *blob, unsigned int box[4])
+{
+    unsigned int w = img->width;
+    size_t k, count;
+    box[0] = box[2] = start % w, box[1] = box[3] = start / w;
+    seen[start] = 1;
+    blob[0] = start;
+    for (k = 0, count = 1; k < count; k++)
+    {
+        unsigned int x = blob[k] % w, y = blob[k] / w;
+        box[0] = x < box[0] ? x : box[0], box[2] = x > box[2] ? x : box[2];
+        box[1] = y < box[1] ? y : box[1], box[3] = y > box[3] ? y : box[3];
+        for (int dy = -1; dy <= 1; dy++)
+            for (int dx = -1; dx <= 1; dx++)
+            {
+                long long nx = (long long)x + dx, ny = (long long)y + dy;
+                if (nx < 0 || ny < 0 || nx >= w || ny >= img->height)
+                    continue;
+                size_t q = (size_t)ny * w + nx;
+                if (!seen[q] && image_is_black(img, nx, ny))
+                    seen[q] = 1, blob[count++] = q;
+            }
+    }
+    return count;
+}
+
 unsigned long long image_black_pixels(const idrs_image *img)
 {
     unsigned long long black = 0;

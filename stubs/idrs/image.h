@@ -77,6 +77,12 @@ int image_set(idrs_image *img, int color_mode, unsigned int width, unsigned int 
 /* Turns the pixel white. */
 void image_set_white(idrs_image *img, unsigned int x, unsigned int y);
 
+/* The connected group (8 neighbours) of the black pixel at index start (y * width + x), which seen
+ * (a byte a pixel) doesn't mark yet: marks the group's pixels in seen, writes their indexes to blob
+ * (room for every pixel of the image) and returns their count; box gets the group's leftmost,
+ * topmost, rightmost and bottommost pixel. */
+size_t image_blob(const idrs_image *img, unsigned char *seen, size_t start, size_t *blob, unsigned int box[4]);
+
 /* The count of black pixels (image_is_black) of the image; 0 while it is empty. */
 unsigned long long image_black_pixels(const idrs_image *img);
 

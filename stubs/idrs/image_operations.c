@@ -246,31 +246,14 @@ static void despeckle_image(idrs_image *img, unsigned int max_size, despeckle_ca
     unsigned int w = img->width;
     size_t n = (size_t)w * img->height, i, k, count;
     unsigned char *seen = calloc(n + 1, 1);
-    size_t *blob = malloc((n + 1) * sizeof(size_t)); /* the group's pixels, also the queue of the search */
+    size_t *blob = malloc((n + 1) * sizeof(size_t)); /* the group's pixels */
     for (i = 0; i < n; i++)
     {
         if (seen[i] || !image_is_black(img, i % w, i / w))
             continue;
-        unsigned int min_x = i % w, max_x = min_x, min_y = i / w, max_y = min_y;
-        seen[i] = 1;
-        blob[0] = i;
-        for (k = 0, count = 1; k < count; k++)
-        {
-            unsigned int x = blob[k] % w, y = blob[k] / w;
-            min_x = x < min_x ? x : min_x, max_x = x > max_x ? x : max_x;
-            min_y = y < min_y ? y : min_y, max_y = y > max_y ? y : max_y;
-            for (int dy = -1; dy <= 1; dy++)
-                for (int dx = -1; dx <= 1; dx++)
-                {
-                    long long nx = (long long)x + dx, ny = (long long)y + dy;
-                    if (nx < 0 || ny < 0 || nx >= w || ny >= img->height)
-                        continue;
-                    size_t q = (size_t)ny * w + nx;
-                    if (!seen[q] && image_is_black(img, nx, ny))
-                        seen[q] = 1, blob[count++] = q;
-                }
-        }
-        unsigned int height = max_y - min_y + 1, width = max_x - min_x + 1;
+        unsigned int box[4];
+        count = image_blob(img, seen, i, blob, box);
+        unsigned int height = box[3] - box[1] + 1, width = box[2] - box[0] + 1;
         int remove = with_callback ? CAdvancedDespeckleCallback_RemoveBlobTest(cb, height, width, count, ex)
                                    : (width <= max_size && height <= max_size);
         for (k = 0; remove && k < count; k++)
@@ -336,11 +319,7 @@ EXPORT void CAdvancedDespeckle_Despeckle7(despeckle *d, idrs_page *page, despeck
 /* Blank: no black pixel (greyscale and colour: no pixel below half brightness). */
 static int image_is_blank(const idrs_image *img)
 {
-    for (unsigned int y = 0; y < img->height; y++)
-        for (unsigned int x = 0; x < img->width; x++)
-            if (image_is_black(img, x, y))
-                return 0;
-    return 1;
+    return image_black_pixels(img) == 0;
 }
 
 EXPORT void *CBlankPageDetection_Create(void *idrs, idrs_exception *ex)
