@@ -34,11 +34,11 @@ private static extern void CAdvancedBinarize_SetBrightness(IntPtr argCAdvancedBi
 private static extern void CAdvancedBinarize_SetParameters(IntPtr argCAdvancedBinarize, byte ucThreshold, byte ucSmoothingLevel, byte ucContrast, byte ucBrightness, ref idrs_exception pargException);
 
 /// <summary>
-/// Each out value is marshalled as a ref byte array, so callers must pass arrays that the native
-/// side can fill.
+/// Each out value is one byte that the native side writes; the wrapper passes the first byte of
+/// each caller's array.
 /// </summary>
 [DllImport("idrsc16.dll", EntryPoint="CAdvancedBinarize_GetParameters", CallingConvention=CallingConvention.Cdecl)]
-private static extern void CAdvancedBinarize_GetParameters(IntPtr argCAdvancedBinarize, ref byte[] ucThreshold, ref byte[] ucSmoothingLevel, ref byte[] ucContrast, ref byte[] ucBrightness, ref idrs_exception pargException);
+private static extern void CAdvancedBinarize_GetParameters(IntPtr argCAdvancedBinarize, ref byte ucThreshold, ref byte ucSmoothingLevel, ref byte ucContrast, ref byte ucBrightness, ref idrs_exception pargException);
 
 [DllImport("idrsc16.dll", EntryPoint="CAdvancedBinarize_AdaptiveBinarization", CallingConvention=CallingConvention.Cdecl)]
 private static extern void CAdvancedBinarize_AdaptiveBinarization(IntPtr argCAdvancedBinarize, IntPtr argImageTarget, IntPtr argImageSource, ref idrs_exception pargException);
@@ -171,7 +171,7 @@ if (objEx.ErrorCode > 0) throw new CIDRSException(objEx);
 internal void GetParameters(ref byte[] ucThreshold, ref byte[] ucSmoothingLevel, ref byte[] ucContrast, ref byte[] ucBrightness)
 {
 idrs_exception objEx = new idrs_exception();
-CAdvancedBinarize_GetParameters(m_classPointer, ref ucThreshold, ref ucSmoothingLevel, ref ucContrast, ref ucBrightness, ref objEx);
+CAdvancedBinarize_GetParameters(m_classPointer, ref ucThreshold[0], ref ucSmoothingLevel[0], ref ucContrast[0], ref ucBrightness[0], ref objEx);
 if (objEx.ErrorCode > 0) throw new CIDRSException(objEx);
 }
 

@@ -166,16 +166,14 @@ EXPORT void CAdvancedBinarize_SetParameters(binarize *b, unsigned char threshold
     b->brightness = brightness;
 }
 
-/* Each value goes into the first byte of the caller's array. */
-EXPORT void CAdvancedBinarize_GetParameters(binarize *b, unsigned char **threshold, unsigned char **smoothing,
-                                            unsigned char **contrast, unsigned char **brightness, idrs_exception *ex)
+EXPORT void CAdvancedBinarize_GetParameters(binarize *b, unsigned char *threshold, unsigned char *smoothing,
+                                            unsigned char *contrast, unsigned char *brightness, idrs_exception *ex)
 {
-    IDRS_CHECK(b == NULL || !threshold || !*threshold || !smoothing || !*smoothing, ex, );
-    IDRS_CHECK(!contrast || !*contrast || !brightness || !*brightness, ex, );
-    **threshold = b->threshold;
-    **smoothing = b->smoothing;
-    **contrast = b->contrast;
-    **brightness = b->brightness;
+    IDRS_CHECK(b == NULL || !threshold || !smoothing || !contrast || !brightness, ex, );
+    *threshold = b->threshold;
+    *smoothing = b->smoothing;
+    *contrast = b->contrast;
+    *brightness = b->brightness;
 }
 
 EXPORT int CAdvancedBinarize_GetUndithering(binarize *b, idrs_exception *ex)
