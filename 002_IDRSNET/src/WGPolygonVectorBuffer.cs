@@ -168,9 +168,8 @@ namespace IDRSNET
             vVector.Update(vVector_idrsValue);
         }
         /// <summary>
-        /// The results are written into a temporary struct array that is never copied back, so the
-        /// xvVector objects are not updated by this call; uiVectorCount is passed as given, apart
-        /// from the array length.
+        /// The results are written into a temporary struct array and copied back into the xvVector
+        /// objects; uiVectorCount is passed as given, apart from the array length.
         /// </summary>
         internal void GetAt(uint uiIndex, uint uiVectorCount, CIDRSVector[] xvVector)
         {
@@ -186,7 +185,10 @@ namespace IDRSNET
             {
                 throw new CIDRSException(exception);
             }
-        
+            for (int i = 0; i < xvVector.Length; i++)
+            {
+                xvVector[i].Update(xvVector_idrsValue[i]);
+            }
         }
         internal void RemoveAll()
         {

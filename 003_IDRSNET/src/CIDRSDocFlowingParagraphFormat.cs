@@ -89,7 +89,7 @@ namespace IDRSNET
             // Native structure expects the style by pointer, so a separate unmanaged block is
             // allocated for one IDRS_DOC_PARAGRAPH_STYLE.
             _struct.pParagraphStyle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IDRS_DOC_PARAGRAPH_STYLE)));
-            Marshal.StructureToPtr(ParagraphStyle.ToStruct(),_struct.pParagraphStyle,true);
+            Marshal.StructureToPtr(ParagraphStyle.ToStruct(),_struct.pParagraphStyle,false);
             return _struct;
         }
         /// \brief Paragraph body

@@ -52,7 +52,7 @@ namespace IDRSNET
 			// The style is copied into its own HGlobal block, so each paragraph owns a separate
 			// style copy that must be freed along with the line array.
 			pParagraphStyle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IDRS_DOC_PARAGRAPH_STYLE)));
-			Marshal.StructureToPtr(_class.ParagraphStyle.ToStruct(), pParagraphStyle, true);
+			Marshal.StructureToPtr(_class.ParagraphStyle.ToStruct(), pParagraphStyle, false);
 		}
 		#endregion
 	}
@@ -119,9 +119,7 @@ namespace IDRSNET
 			#endregion
 			_struct.rcCoordinates = Coordinates.ToStruct();
 			_struct.pParagraphStyle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IDRS_DOC_PARAGRAPH_STYLE)));
-			// fDeleteOld is true here on memory just returned by AllocHGlobal, so the old contents
-			// are treated as a structure to release before the copy.
-			Marshal.StructureToPtr(ParagraphStyle.ToStruct(), _struct.pParagraphStyle, true);
+			Marshal.StructureToPtr(ParagraphStyle.ToStruct(), _struct.pParagraphStyle, false);
 			return _struct;
 		}
 		#endregion

@@ -53,9 +53,9 @@ namespace IDRSNET
 			iBottomMargin = _class.BottomMargin;
 			uiLineHeight = _class.LineHeight;
 			pFont = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IDRS_DOC_FONT)));
-			Marshal.StructureToPtr(_class.Font.ToStruct(), pFont, true);
+			Marshal.StructureToPtr(_class.Font.ToStruct(), pFont, false);
 			pFontDropCap = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IDRS_DOC_FONT)));
-			Marshal.StructureToPtr(_class.FontDropCap.ToStruct(), pFontDropCap, true);
+			Marshal.StructureToPtr(_class.FontDropCap.ToStruct(), pFontDropCap, false);
 			clrForeground = _class.Foreground.ToStruct();
 			clrBackground = _class.Background.ToStruct();
 			iFirstLineIndent = _class.FirstLineIndent;
@@ -145,11 +145,9 @@ namespace IDRSNET
 				uiLineHeight = LineHeight
 			};
 			_struct.pFont = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IDRS_DOC_FONT)));
-			// fDeleteOld is true on freshly allocated memory, so the old contents are treated as a
-			// structure to release before the copy.
-			Marshal.StructureToPtr(Font.ToStruct(), _struct.pFont, true);
+			Marshal.StructureToPtr(Font.ToStruct(), _struct.pFont, false);
 			_struct.pFontDropCap = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IDRS_DOC_FONT)));
-			Marshal.StructureToPtr(FontDropCap.ToStruct(), _struct.pFontDropCap, true);
+			Marshal.StructureToPtr(FontDropCap.ToStruct(), _struct.pFontDropCap, false);
 			_struct.clrForeground = Foreground.ToStruct();
 			_struct.clrBackground = Background.ToStruct();
 			_struct.iFirstLineIndent = FirstLineIndent;

@@ -51,9 +51,8 @@ namespace IDRSNET
          uiParagraphCount = _class.ParagraphCount;
          rcCoordinates = _class.Coordinates.ToStruct();
          pParagraphStyle = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(IDRS_DOC_PARAGRAPH_STYLE)));
-         // The style block is freshly allocated, so a true fDeleteOld would free whatever garbage
-         // pointers it happens to contain.
-         Marshal.StructureToPtr(_class.ParagraphStyle.ToStruct(), pParagraphStyle, true);
+         // The style block is freshly allocated and holds no old structure to free.
+         Marshal.StructureToPtr(_class.ParagraphStyle.ToStruct(), pParagraphStyle, false);
       }
 
       #endregion

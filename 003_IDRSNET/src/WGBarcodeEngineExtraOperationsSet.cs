@@ -161,18 +161,12 @@ namespace IDRSNET
             WrapperGlue.SetDllImportResolver();
         }
         /// <summary>
-        /// Managed helpers are always released, even when this object does not own the native set.
-        /// The native set is freed only when this object created it and the pointer is non-zero. A
-        /// wrapper built from a borrowed pointer therefore still drops its callbacks here.
+        /// The native set is freed only when this object created it and the pointer is non-zero.
+        /// Managed helpers are released only after it is freed: a borrowed set, or one whose
+        /// native destroy failed, still lives and still calls them.
         /// </summary>
         internal void Destroy()
         {
-            foreach (WGBarcodeEnginePostprocessHelper helperForPostprocessingOperation in m_objPostprocessingOperationHelper) helperForPostprocessingOperation.Destroy();
-            m_objPostprocessingOperationHelper.Clear();
-            foreach (WGBarcodeEnginePostprocessHelper helperForPostprocessingOperation in m_objPostrocessingOperationHelper) helperForPostprocessingOperation.Destroy();
-            m_objPostrocessingOperationHelper.Clear();
-            foreach (WGBarcodeEnginePreprocessHelper helperForPreprocessingOperation in m_objPreprocessingOperationHelper) helperForPreprocessingOperation.Destroy();
-            m_objPreprocessingOperationHelper.Clear();
             if ( !m_isClassPointerFromCreate || m_classPointer == IntPtr.Zero)
                 return;
             idrs_exception exceptionInfos = new idrs_exception();
@@ -184,6 +178,12 @@ namespace IDRSNET
             // Reset only after a successful native destroy, so a second Destroy call returns
             // early. If the native destroy throws, the pointer stays set.
             m_classPointer = IntPtr.Zero;
+            foreach (WGBarcodeEnginePostprocessHelper helperForPostprocessingOperation in m_objPostprocessingOperationHelper) helperForPostprocessingOperation.Destroy();
+            m_objPostprocessingOperationHelper.Clear();
+            foreach (WGBarcodeEnginePostprocessHelper helperForPostprocessingOperation in m_objPostrocessingOperationHelper) helperForPostprocessingOperation.Destroy();
+            m_objPostrocessingOperationHelper.Clear();
+            foreach (WGBarcodeEnginePreprocessHelper helperForPreprocessingOperation in m_objPreprocessingOperationHelper) helperForPreprocessingOperation.Destroy();
+            m_objPreprocessingOperationHelper.Clear();
         }
         internal IntPtr GetPointer()
         {

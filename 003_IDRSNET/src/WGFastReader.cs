@@ -56,13 +56,6 @@ namespace IDRSNET
     
     internal void Destroy()
     {
-      // The helper is released before the reader, even when the reader itself is only borrowed and
-      // not destroyed.
-      if(m_objAdvancedDecisionHelper != null)
-      {
-        m_objAdvancedDecisionHelper.Destroy();
-        m_objAdvancedDecisionHelper = null;
-      }
       if(m_isClassPointerFromCreate && m_classPointer != IntPtr.Zero)
       {
         idrs_exception exc = new idrs_exception();
@@ -74,6 +67,13 @@ namespace IDRSNET
         // On a native error this line is skipped and the exception propagates, so the pointer
         // remains for a retry.
         m_classPointer = IntPtr.Zero;
+        // The helper is released only with the reader: a borrowed reader lives on and may still
+        // call it.
+        if(m_objAdvancedDecisionHelper != null)
+        {
+          m_objAdvancedDecisionHelper.Destroy();
+          m_objAdvancedDecisionHelper = null;
+        }
       }
     }
 

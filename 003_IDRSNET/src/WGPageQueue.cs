@@ -79,8 +79,8 @@ namespace IDRSNET
          }
 
         // Each popped page is wrapped with the true flag, the same value used here to mark an
-        // owned pointer.
-        return(new IDRSNET.CDocumentOutputPage(cDocumentOutputPage, true));
+        // owned pointer; a zero pointer means the queue is empty.
+        return cDocumentOutputPage == IntPtr.Zero ? null : new IDRSNET.CDocumentOutputPage(cDocumentOutputPage, true);
       }
 
       /// <summary>

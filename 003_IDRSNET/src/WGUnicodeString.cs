@@ -80,13 +80,14 @@ namespace IDRSNET
 		internal IntPtr Create3(string wstr)
 		{
 			idrs_exception pargException = default(idrs_exception);
-			// Unlike Create, this leaves the ownership flag as it was, so a string built here is
-			// destroyed only if the flag was already set.
+			// As in Create, ownership is claimed only after the create succeeds.
+			m_isClassPointerFromCreate = false;
 			m_classPointer = CUnicodeString_Create3(wstr, ref pargException);
 			if (pargException.ErrorCode > 0)
 			{
 				throw new CIDRSException(pargException);
 			}
+			m_isClassPointerFromCreate = true;
 			return m_classPointer;
 		}
 
