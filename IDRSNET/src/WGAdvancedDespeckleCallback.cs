@@ -1,109 +1,72 @@
 using System;
+using System.Runtime.InteropServices;
 
 namespace IDRSNET
 {
-    /// <summary>
-    /// Adapts a managed IAdvancedDespeckleCallback to the native despeckle callback object, which
-    /// calls back into RemoveBlobTest.
-    /// </summary>
-    internal class WGAdvancedDespeckleCallbackHelper
-    {
-        WGAdvancedDespeckleCallback m_wgAdvancedDespeckleCallback;
-        IDRSNET.IAdvancedDespeckleCallback m_objUserAdvancedDespeckleCallback;
+/// <summary>
+/// Wraps a native despeckle callback object built around a managed blob-test function pointer.
+/// </summary>
+internal class WGAdvancedDespeckleCallback : WrapperGlue
+{
 
-        internal WGAdvancedDespeckleCallbackHelper( IDRSNET.IAdvancedDespeckleCallback argAdvancedDespeckleCallback)
-        {
-            m_wgAdvancedDespeckleCallback = new WGAdvancedDespeckleCallback();
-            // The delegate is stored in a field before being handed to native code so it stays
-            // reachable as long as this helper lives; a delegate held only by native code could be
-            // collected while still being called.
-            m_ptrRemoveBlobTestFn = RemoveBlobTest;
-            m_wgAdvancedDespeckleCallback.Create(m_ptrRemoveBlobTestFn);
+[DllImport("idrsc16.dll", EntryPoint="CAdvancedDespeckleCallback_Create", CallingConvention=CallingConvention.Cdecl)]
+private static extern IntPtr CAdvancedDespeckleCallback_Create([MarshalAs(UnmanagedType.FunctionPtr)] PtrRemoveBlobTestFn ptrRemoveBlobTestFn, ref idrs_exception pargException);
 
-            m_objUserAdvancedDespeckleCallback = argAdvancedDespeckleCallback;
-        }
+[DllImport("idrsc16.dll", EntryPoint="CAdvancedDespeckleCallback_Destroy", CallingConvention=CallingConvention.Cdecl)]
+private static extern void CAdvancedDespeckleCallback_Destroy(IntPtr argAdvancedDespeckleCallback, ref idrs_exception pargException);
 
-        /// <summary>
-        /// The finalizer releases the native callback object if Destroy was not called earlier.
-        /// </summary>
-        ~WGAdvancedDespeckleCallbackHelper()
-        {
-            Destroy();
-        }
+[DllImport("idrsc16.dll", EntryPoint="IsNullObject", CallingConvention=CallingConvention.Cdecl)]
+private static extern int IsNullObject(IntPtr argCObjPtr);
+[DllImport("idrsc16.dll", EntryPoint="CAdvancedDespeckleCallback_RemoveBlobTest", CallingConvention=CallingConvention.Cdecl)]
+private static extern int CAdvancedDespeckleCallback_RemoveBlobTest(IntPtr argIAdvancedDespeckleCallback, uint uiBlobHeight, uint uiBlobWidth, uint uiBlobPixelsCount, ref idrs_exception pargException);
 
-        internal void Destroy()
-        {
-            m_wgAdvancedDespeckleCallback.Destroy();
-        }
+//Declare prototype of callback function
+[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+public delegate int PtrRemoveBlobTestFn(uint uiBlobHeight, uint uiBlobWidth, uint uiBlobPixelsCount);
 
-        internal IntPtr GetPointer()
-        {
-            return m_wgAdvancedDespeckleCallback.GetPointer();
-        }
+internal WGAdvancedDespeckleCallback() 
+{
+SetDllImportResolver(); //Necessary because the class is created by another class, not by a constructor.
+}
 
-        WGAdvancedDespeckleCallback.PtrRemoveBlobTestFn m_ptrRemoveBlobTestFn;
+internal WGAdvancedDespeckleCallback(IntPtr ptr, bool isFromCreate = false) { SetDllImportResolver(); m_classPointer = ptr; m_isClassPointerFromCreate = isFromCreate;}
 
-        /// <summary>
-        /// Called from native code for each blob; returns 1 to remove the blob and 0 to keep it,
-        /// mapping the user's bool onto an int.
-        /// </summary>
-        internal int RemoveBlobTest(uint uiBlobHeight, uint uiBlobWidth, uint uiBlobPixelsCount)
-        {
-            if (m_objUserAdvancedDespeckleCallback.RemoveBlobTest(uiBlobHeight, uiBlobWidth, uiBlobPixelsCount) == false)
-                return 0;
-            else
-                return 1;
-        }
+internal IntPtr GetPointer() { return m_classPointer; }
 
+/// <summary>
+/// The delegate must stay referenced for the lifetime of the native object, because the marshaller
+/// does not root it.
+/// </summary>
+internal void Create(PtrRemoveBlobTestFn ptrRemoveBlobTestFn)
+{
+idrs_exception objEx = new idrs_exception();
+// init 
+m_isClassPointerFromCreate = false;
+m_classPointer = CAdvancedDespeckleCallback_Create(ptrRemoveBlobTestFn, ref objEx);
+if (objEx.ErrorCode > 0) throw new CIDRSException(objEx);
+m_isClassPointerFromCreate = true;
+}
 
-    }
+internal void Destroy()
+{
+if (m_isClassPointerFromCreate == false) return;
+if (m_classPointer == IntPtr.Zero) { return; }
+idrs_exception objEx = new idrs_exception();
+CAdvancedDespeckleCallback_Destroy(m_classPointer, ref objEx);
+if (objEx.ErrorCode > 0) throw new CIDRSException(objEx);
+m_classPointer = IntPtr.Zero;
+}
 
-    /// <summary>
-    /// Wraps a native despeckle callback pointer as a managed IAdvancedDespeckleCallback; ownership
-    /// of the native object follows isFromCreate.
-    /// </summary>
-    internal class WGAdvancedDespeckleCallbackImplement : IAdvancedDespeckleCallback,IDisposable
-    {
-        private WGAdvancedDespeckleCallback m_wgInstance;
-        private bool m_disposedValue;
-
-        public WGAdvancedDespeckleCallbackImplement(IntPtr ptr, bool isFromCreate = false)
-        {
-            m_wgInstance = new WGAdvancedDespeckleCallback(ptr, isFromCreate);
-
-        }
-
-        ~WGAdvancedDespeckleCallbackImplement()
-        {
-            // The flag makes release happen at most once, whether through Dispose or the
-            // finalizer.
-            if (m_disposedValue == false)
-            {
-                m_wgInstance.Destroy();
-                m_wgInstance = null;
-                m_disposedValue = true;
-            }
-
-        }
-
-        public void Dispose()
-        {
-            if (m_disposedValue == false)
-            {
-                m_wgInstance.Destroy();
-                m_wgInstance = null;
-                m_disposedValue = true;
-            }
-            // Called even when already disposed, so the finalizer never runs after an explicit
-            // Dispose.
-            GC.SuppressFinalize(this);
-        }
-
-
-        public virtual bool RemoveBlobTest(uint uiBlobHeight, uint uiBlobWidth, uint uiBlobPixelsCount)
-        {
-            return m_wgInstance.RemoveBlobTest(uiBlobHeight, uiBlobWidth, uiBlobPixelsCount);
-        }
-
-    }
-};
+/// <summary>
+/// Calls the native blob test and converts its nonzero result to true.
+/// </summary>
+internal bool RemoveBlobTest(uint uiBlobHeight, uint uiBlobWidth, uint uiBlobPixelsCount)
+{
+idrs_exception objEx = new idrs_exception();
+int intCResult = CAdvancedDespeckleCallback_RemoveBlobTest(m_classPointer, uiBlobHeight, uiBlobWidth, uiBlobPixelsCount, ref objEx);
+if (objEx.ErrorCode > 0) throw new CIDRSException(objEx);
+if (intCResult != 0) return true;
+return false;
+}
+}
+}
