@@ -650,15 +650,14 @@ namespace iDRSSetupLibNet
 
         /// <summary>
         /// The separator is four characters wider than the title, to cover the "* " and " *" around
-        /// it. For example, the title "Demo" (4 characters) gives a row of 8 asterisks. Both
-        /// branches build the same string, so an empty title gives "****".
+        /// it. For example, the title "Demo" (4 characters) gives a row of 8 asterisks, and an empty
+        /// title gives "****".
         /// </summary>
         public static void StartConsoleMenu(string strTitle)
         {
             string strSep;
 
-            strSep = strTitle.Length < 1 ?
-                            "".PadRight(strTitle.Length + 4, '*') : (strSep = "".PadRight(strTitle.Length + 4, '*'));
+            strSep = "".PadRight(strTitle.Length + 4, '*');
             System.Console.WriteLine(strSep);
             System.Console.WriteLine("* " + strTitle + " *");
             System.Console.WriteLine(strSep);
@@ -682,7 +681,7 @@ namespace iDRSSetupLibNet
             }
             System.Console.WriteLine("");
 
-            return strAnswer.Equals("y") ? true : false;
+            return strAnswer.Equals("y");
         }
 
         public static byte GetAnswerAsByte(string strQuestionText)
@@ -692,7 +691,7 @@ namespace iDRSSetupLibNet
             System.Console.WriteLine(strQuestionText);
             // ReadValueFromConsole only returns values from 0 to 255, so the cast to byte never
             // wraps.
-            iResult = (byte)SampleUtils.ReadValueFromConsole(0, 255);
+            iResult = (byte)SampleUtils.ReadValueFromConsole(byte.MinValue, byte.MaxValue);
             System.Console.WriteLine();
 
             return iResult;
@@ -740,20 +739,20 @@ namespace iDRSSetupLibNet
         /// </summary>
         public static int ReadValueFromConsole(int iMinValue, int iMaxValue)
         {
-            bool bFontSizeRead;
-            int iFontSize;
-            string strFontSize;
+            bool bValueRead;
+            int iValue;
+            string strValue;
 
-            bFontSizeRead = false;
-            iFontSize = -1;
-            while (!bFontSizeRead)
+            bValueRead = false;
+            iValue = -1;
+            while (!bValueRead)
             {
-                strFontSize = System.Console.ReadLine();
-                if (int.TryParse(strFontSize, out iFontSize))
-                    if ((iFontSize >= iMinValue) && iFontSize <= iMaxValue)
-                        bFontSizeRead = true;
+                strValue = System.Console.ReadLine();
+                if (int.TryParse(strValue, out iValue))
+                    if ((iValue >= iMinValue) && iValue <= iMaxValue)
+                        bValueRead = true;
             }
-            return iFontSize;
+            return iValue;
         }
 
         /// <summary>
@@ -762,20 +761,20 @@ namespace iDRSSetupLibNet
         /// </summary>
         public static uint ReadValueFromConsole(uint uiMinValue, uint uiMaxValue)
         {
-            bool bFontSizeRead;
-            uint iFontSize;
-            string strFontSize;
+            bool bValueRead;
+            uint uiValue;
+            string strValue;
 
-            bFontSizeRead = false;
-            iFontSize = 0;
-            while (!bFontSizeRead)
+            bValueRead = false;
+            uiValue = 0;
+            while (!bValueRead)
             {
-                strFontSize = System.Console.ReadLine();
-                if (uint.TryParse(strFontSize, out iFontSize))
-                    if ((iFontSize >= uiMinValue) && iFontSize <= uiMaxValue)
-                        bFontSizeRead = true;
+                strValue = System.Console.ReadLine();
+                if (uint.TryParse(strValue, out uiValue))
+                    if ((uiValue >= uiMinValue) && uiValue <= uiMaxValue)
+                        bValueRead = true;
             }
-            return iFontSize;
+            return uiValue;
         }
     }
 }
