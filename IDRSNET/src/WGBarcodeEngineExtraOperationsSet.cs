@@ -98,7 +98,7 @@ namespace IDRSNET
         /// AddPostprocessingOperation puts its helpers in this second list rather than the one
         /// above. Destroy walks both lists, so a helper is released whichever list holds it.
         /// </summary>
-        private List<WGBarcodeEnginePostprocessHelper> m_objPostrocessingOperationHelper = new List<WGBarcodeEnginePostprocessHelper>();
+        private List<WGBarcodeEnginePostprocessHelper> m_objAddedPostprocessingOperationHelper = new List<WGBarcodeEnginePostprocessHelper>();
         private List<WGBarcodeEnginePreprocessHelper> m_objPreprocessingOperationHelper = new List<WGBarcodeEnginePreprocessHelper>();
         /// <summary>
         /// The helper is stored before the native call, so it is still released by Destroy even if
@@ -180,8 +180,8 @@ namespace IDRSNET
             m_classPointer = IntPtr.Zero;
             foreach (WGBarcodeEnginePostprocessHelper helperForPostprocessingOperation in m_objPostprocessingOperationHelper) helperForPostprocessingOperation.Destroy();
             m_objPostprocessingOperationHelper.Clear();
-            foreach (WGBarcodeEnginePostprocessHelper helperForPostprocessingOperation in m_objPostrocessingOperationHelper) helperForPostprocessingOperation.Destroy();
-            m_objPostrocessingOperationHelper.Clear();
+            foreach (WGBarcodeEnginePostprocessHelper helperForPostprocessingOperation in m_objAddedPostprocessingOperationHelper) helperForPostprocessingOperation.Destroy();
+            m_objAddedPostprocessingOperationHelper.Clear();
             foreach (WGBarcodeEnginePreprocessHelper helperForPreprocessingOperation in m_objPreprocessingOperationHelper) helperForPreprocessingOperation.Destroy();
             m_objPreprocessingOperationHelper.Clear();
         }
@@ -263,10 +263,10 @@ namespace IDRSNET
                 throw new CIDRSException(exceptionInfos);
             }
         }
-        internal void AddPostprocessingOperation(IBarcodeEnginePostprocess argPostrocessingOperation)
+        internal void AddPostprocessingOperation(IBarcodeEnginePostprocess argPostprocessingOperation)
         {
-            WGBarcodeEnginePostprocessHelper helperForPostprocessingOperation = new WGBarcodeEnginePostprocessHelper(argPostrocessingOperation); 
-            m_objPostrocessingOperationHelper.Add(helperForPostprocessingOperation);
+            WGBarcodeEnginePostprocessHelper helperForPostprocessingOperation = new WGBarcodeEnginePostprocessHelper(argPostprocessingOperation); 
+            m_objAddedPostprocessingOperationHelper.Add(helperForPostprocessingOperation);
             idrs_exception exceptionInfos = new idrs_exception();
             CBarcodeEngineExtraOperationsSet_AddPostprocessingOperation(m_classPointer, helperForPostprocessingOperation.GetPointer(), ref exceptionInfos);
             if (exceptionInfos.ErrorCode > 0)
