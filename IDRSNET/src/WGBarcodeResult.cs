@@ -194,10 +194,10 @@ namespace IDRSNET
             return rVal;
         }
 
-        internal void SetConfidenceLevel(byte uiConfidenceLevel)
+        internal void SetConfidenceLevel(byte ucConfidenceLevel)
         {
             idrs_exception exception = new idrs_exception();
-            WGBarcodeResult.CBarcodeResult_SetConfidenceLevel(this.m_classPointer, uiConfidenceLevel, ref exception);
+            WGBarcodeResult.CBarcodeResult_SetConfidenceLevel(this.m_classPointer, ucConfidenceLevel, ref exception);
             if (exception.ErrorCode > 0)
                 throw new CIDRSException(exception);
         }
