@@ -34,11 +34,11 @@ namespace IDRSNET
          // arithmetic below uses the real address.
          if (RuntimeInformation.ProcessArchitecture == Architecture.X86)
          {
-            lPtr = ((IntPtr)xLines).ToInt32();
+            lPtr = xLines.ToInt32();
          }
          else
          {
-            lPtr = ((IntPtr)xLines).ToInt64();
+            lPtr = xLines.ToInt64();
          }
 
          // LineCount, not Lines.Length, sets both the allocation size and the loop. Lines must
@@ -130,11 +130,11 @@ namespace IDRSNET
             IntPtr ptr;
             if (RuntimeInformation.ProcessArchitecture == Architecture.X86)
             {
-               ptr = new IntPtr(((IntPtr)_struct.xLines).ToInt32() + i * lSize);
+               ptr = new IntPtr(_struct.xLines.ToInt32() + i * lSize);
             }
             else
             {
-               ptr = new IntPtr(((IntPtr)_struct.xLines).ToInt64() + i * lSize);
+               ptr = new IntPtr(_struct.xLines.ToInt64() + i * lSize);
             }
             var item = new IDRS_DOC_LINE(ptr);
             Lines[i] = new CIDRSDocLine(item);
@@ -163,11 +163,11 @@ namespace IDRSNET
          Int64 lPtr;
          if (RuntimeInformation.ProcessArchitecture == Architecture.X86)
          {
-            lPtr = ((IntPtr)result.xLines).ToInt32();
+            lPtr = result.xLines.ToInt32();
          }
          else
          {
-            lPtr = ((IntPtr)result.xLines).ToInt64();
+            lPtr = result.xLines.ToInt64();
          }
 
          for (int i = 0; i < LineCount; i++)

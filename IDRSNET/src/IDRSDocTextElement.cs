@@ -64,7 +64,7 @@ namespace IDRSNET
             for (int i = 0; i < _class.AlternativeSolutionCount; i++)
             {
                 IntPtr xItemField = new IntPtr(xAlternativeIndex);
-                Marshal.StructureToPtr<IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE>(((CIDRSDocTextElementAlternative)_class.Alternatives[i]).ToStruct(), xItemField, false);
+                Marshal.StructureToPtr<IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE>(_class.Alternatives[i].ToStruct(), xItemField, false);
                 xAlternativeIndex += iAlternativeIdxStructSize;
             }
             rcCoordinates = _class.Coordinates.ToStruct();

@@ -55,7 +55,7 @@ namespace IDRSNET
             {
                 IntPtr arrayItem = new IntPtr(index);
                 // fDeleteOld is false because the slot is newly allocated memory.
-                Marshal.StructureToPtr<IDRS_DOC_TEXT_ELEMENT>(((CIDRSDocTextElement)_class.TextElements[i]).ToStruct(), arrayItem, false);
+                Marshal.StructureToPtr<IDRS_DOC_TEXT_ELEMENT>(_class.TextElements[i].ToStruct(), arrayItem, false);
                 index += intSize;
             }
             rcCoordinates = _class.Coordinates.ToStruct();

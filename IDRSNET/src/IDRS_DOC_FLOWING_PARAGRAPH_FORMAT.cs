@@ -34,11 +34,11 @@ namespace IDRSNET
          // address.
          if (RuntimeInformation.ProcessArchitecture == Architecture.X86)
          {
-            lPtr = ((IntPtr)xParagraphs).ToInt32();
+            lPtr = xParagraphs.ToInt32();
          }
          else
          {
-            lPtr = ((IntPtr)xParagraphs).ToInt64();
+            lPtr = xParagraphs.ToInt64();
          }
 
          for (int i = 0; i < _class.ParagraphCount; i++)
