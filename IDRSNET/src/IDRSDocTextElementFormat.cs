@@ -68,7 +68,7 @@ namespace IDRSNET
             pFont = Marshal.AllocHGlobal(Marshal.SizeOf<IDRS_DOC_FONT>());
             // fDeleteOld is true although pFont has only just been allocated, so the marshaller
             // releases what it takes to be an earlier structure there.
-            Marshal.StructureToPtr<IDRS_DOC_FONT>(_class.Font.ToStruct(), pFont, true); ;
+            Marshal.StructureToPtr<IDRS_DOC_FONT>(_class.Font.ToStruct(), pFont, true);
             clrForeground = _class.Foreground.ToStruct();
             clrBackground = _class.Background.ToStruct();
             uiBaseline = _class.Baseline;
@@ -112,15 +112,15 @@ namespace IDRSNET
         /// </summary>
         internal void Update(IDRS_DOC_TEXT_ELEMENT_FORMAT _struct)
         {
-            IsUnderlined = _struct.bIsUnderlined == 0 ? false : true;
-            IsBold = _struct.bIsBold == 0 ? false : true;
-            IsItalic = _struct.bIsItalic == 0 ? false : true;
-            IsFixedFont = _struct.bIsFixedFont == 0 ? false : true;
-            IsDropCapital = _struct.bIsDropCapital == 0 ? false : true;
-            IsSupscript = _struct.bIsSupscript == 0 ? false : true;
-            IsSubscript = _struct.bIsSubscript == 0 ? false : true;
-            IsUnderlineStart = _struct.bIsUnderlineStart == 0 ? false : true;
-            IsUnderlineEnd = _struct.bIsUnderlineEnd == 0 ? false : true;
+            IsUnderlined = _struct.bIsUnderlined != 0;
+            IsBold = _struct.bIsBold != 0;
+            IsItalic = _struct.bIsItalic != 0;
+            IsFixedFont = _struct.bIsFixedFont != 0;
+            IsDropCapital = _struct.bIsDropCapital != 0;
+            IsSupscript = _struct.bIsSupscript != 0;
+            IsSubscript = _struct.bIsSubscript != 0;
+            IsUnderlineStart = _struct.bIsUnderlineStart != 0;
+            IsUnderlineEnd = _struct.bIsUnderlineEnd != 0;
             this.TextDirection = _struct.tdTextDirection;
             // A null pFont produces a font built from a zeroed struct.
             IDRS_DOC_FONT _strFont = new IDRS_DOC_FONT(_struct.pFont);
@@ -168,7 +168,7 @@ namespace IDRSNET
             _struct.bIsUnderlineEnd = IsUnderlineEnd ? 1 : 0;
             _struct.tdTextDirection = this.TextDirection;
             _struct.pFont = Marshal.AllocHGlobal(Marshal.SizeOf<IDRS_DOC_FONT>());
-            Marshal.StructureToPtr<IDRS_DOC_FONT>(Font.ToStruct(), _struct.pFont, true);;
+            Marshal.StructureToPtr<IDRS_DOC_FONT>(Font.ToStruct(), _struct.pFont, true);
             _struct.clrForeground = Foreground.ToStruct();
             _struct.clrBackground = Background.ToStruct();
             _struct.uiBaseline = Baseline;

@@ -59,7 +59,7 @@ namespace IDRSNET
                 index += intSize;
             }
             rcCoordinates = _class.Coordinates.ToStruct();
-            bFoundInDictionary = _class.FoundInDictionary == true ? 1 : 0;
+            bFoundInDictionary = _class.FoundInDictionary ? 1 : 0;
             pFormat = Marshal.AllocHGlobal(Marshal.SizeOf<IDRS_DOC_WORD_FORMAT>());
             // fDeleteOld is true on memory that was just allocated, the same as for the text
             // element format.
@@ -101,7 +101,7 @@ namespace IDRSNET
                 TextElements[i] = new CIDRSDocTextElement(strPtr);
             }
             Coordinates = new CIDRSRect(_struct.rcCoordinates);
-            FoundInDictionary = _struct.bFoundInDictionary == 0 ? false : true;
+            FoundInDictionary = _struct.bFoundInDictionary != 0;
             // A null pFormat produces a word format with no tabulations.
             IDRS_DOC_WORD_FORMAT _structFormat = new IDRS_DOC_WORD_FORMAT(_struct.pFormat);
             Format = new CIDRSDocWordFormat(_structFormat);
@@ -133,7 +133,7 @@ namespace IDRSNET
                 index += intSize;
             }
             _struct.rcCoordinates = Coordinates.ToStruct();
-            _struct.bFoundInDictionary = FoundInDictionary == true ? 1 : 0;
+            _struct.bFoundInDictionary = FoundInDictionary ? 1 : 0;
             _struct.pFormat = Marshal.AllocHGlobal(Marshal.SizeOf<IDRS_DOC_WORD_FORMAT>());
             Marshal.StructureToPtr<IDRS_DOC_WORD_FORMAT>(Format.ToStruct(), _struct.pFormat, true);
 

@@ -168,7 +168,7 @@ namespace IDRSNET
                uint arg3)
         {
 
-            return m_FuncDocumentSplitCustom(arg1, arg2, arg3) == true ? 1 : 0;
+            return m_FuncDocumentSplitCustom(arg1, arg2, arg3) ? 1 : 0;
 
         }
 
