@@ -60,8 +60,8 @@ namespace IDRSNET
 				} else {
 					sectionPtr = new IntPtr(_struct.xSections.ToInt64() + i * sectionByteSize);
 				}
-				IDRS_DOC_SECTION docFont = new IDRS_DOC_SECTION(sectionPtr);
-				Sections[i] = new CIDRSDocSection(docFont);
+				IDRS_DOC_SECTION docSection = new IDRS_DOC_SECTION(sectionPtr);
+				Sections[i] = new CIDRSDocSection(docSection);
 			}
 			SectionCount = _struct.uiSectionCount;
 			#endregion
@@ -76,8 +76,8 @@ namespace IDRSNET
 				} else {
 					geometricalShapePtr = new IntPtr(_struct.xGeometricalShapes.ToInt64() + i * geometricalShapeByteSize);
 				}
-				IDRS_DOC_GEOMETRICAL_SHAPE docFont = new IDRS_DOC_GEOMETRICAL_SHAPE(geometricalShapePtr);
-				GeometricalShapes[i] = new CIDRSDocGeometricalShape(docFont);
+				IDRS_DOC_GEOMETRICAL_SHAPE docGeometricalShape = new IDRS_DOC_GEOMETRICAL_SHAPE(geometricalShapePtr);
+				GeometricalShapes[i] = new CIDRSDocGeometricalShape(docGeometricalShape);
 			}
 			GeometricalShapeCount = _struct.uiGeometricalShapeCount;
 			#endregion
@@ -132,19 +132,19 @@ namespace IDRSNET
 			// The counts, not the array lengths, size the block and drive the loop; a count larger
 			// than the array throws IndexOutOfRangeException after the block is already allocated.
 			_struct.xFonts = Marshal.AllocHGlobal(fontByteSize * (int)FontCount);
-			long fontPtr;
+			long address;
 			if (RuntimeInformation.ProcessArchitecture == Architecture.X86) {
-				fontPtr = _struct.xFonts.ToInt32();
+				address = _struct.xFonts.ToInt32();
 			} else {
-				fontPtr = _struct.xFonts.ToInt64();
+				address = _struct.xFonts.ToInt64();
 			}
 			IntPtr ptr;
 			for (int i = 0; i < FontCount; i++) {
-				ptr = new IntPtr(fontPtr);
+				ptr = new IntPtr(address);
 				// fDeleteOld is false because the block is fresh from AllocHGlobal and holds no
 				// previous structure to release.
 				Marshal.StructureToPtr(Fonts[i].ToStruct(), ptr, false);
-				fontPtr += fontByteSize;
+				address += fontByteSize;
 			}
 			_struct.uiFontCount = FontCount;
 			#endregion
@@ -155,14 +155,14 @@ namespace IDRSNET
 			// The running address variable is reused for every array below; it is reset from each
 			// new block's base before its loop.
 			if (RuntimeInformation.ProcessArchitecture == Architecture.X86) {
-				fontPtr = _struct.xSections.ToInt32();
+				address = _struct.xSections.ToInt32();
 			} else {
-				fontPtr = _struct.xSections.ToInt64();
+				address = _struct.xSections.ToInt64();
 			}
 			for (int i = 0; i < SectionCount; i++) {
-				ptr = new IntPtr(fontPtr);
+				ptr = new IntPtr(address);
 				Marshal.StructureToPtr(Sections[i].ToStruct(), ptr, false);
-				fontPtr += sectionByteSize;
+				address += sectionByteSize;
 			}
 			_struct.uiSectionCount = SectionCount;
 			#endregion
@@ -171,14 +171,14 @@ namespace IDRSNET
 			int geometricalShapeByteSize = Marshal.SizeOf(typeof(IDRS_DOC_GEOMETRICAL_SHAPE));
 			_struct.xGeometricalShapes = Marshal.AllocHGlobal(geometricalShapeByteSize * (int)GeometricalShapeCount);
 			if (RuntimeInformation.ProcessArchitecture == Architecture.X86) {
-				fontPtr = _struct.xGeometricalShapes.ToInt32();
+				address = _struct.xGeometricalShapes.ToInt32();
 			} else {
-				fontPtr = _struct.xGeometricalShapes.ToInt64();
+				address = _struct.xGeometricalShapes.ToInt64();
 			}
 			for (int i = 0; i < GeometricalShapeCount; i++) {
-				ptr = new IntPtr(fontPtr);
+				ptr = new IntPtr(address);
 				Marshal.StructureToPtr(GeometricalShapes[i].ToStruct(), ptr, false);
-				fontPtr += geometricalShapeByteSize;
+				address += geometricalShapeByteSize;
 			}
 			_struct.uiGeometricalShapeCount = GeometricalShapeCount;
 			#endregion
@@ -188,14 +188,14 @@ namespace IDRSNET
 			int cellStyleByteSize = Marshal.SizeOf(typeof(IDRS_DOC_CELL_STYLE));
 			_struct.xCellStyles = Marshal.AllocHGlobal(cellStyleByteSize * (int)CellStyleCount);
 			if (RuntimeInformation.ProcessArchitecture == Architecture.X86) {
-				fontPtr = _struct.xCellStyles.ToInt32();
+				address = _struct.xCellStyles.ToInt32();
 			} else {
-				fontPtr = _struct.xCellStyles.ToInt64();
+				address = _struct.xCellStyles.ToInt64();
 			}
 			for (int i = 0; i < CellStyleCount; i++) {
-				ptr = new IntPtr(fontPtr);
+				ptr = new IntPtr(address);
 				Marshal.StructureToPtr(CellStyles[i].ToStruct(), ptr, false);
-				fontPtr += cellStyleByteSize;
+				address += cellStyleByteSize;
 			}
 			#endregion
 
@@ -204,14 +204,14 @@ namespace IDRSNET
 			int paragraphStyleByteSize = Marshal.SizeOf(typeof(IDRS_DOC_PARAGRAPH_STYLE));
 			_struct.xParagraphStyles = Marshal.AllocHGlobal(paragraphStyleByteSize * (int)ParagraphStyleCount);
 			if (RuntimeInformation.ProcessArchitecture == Architecture.X86) {
-				fontPtr = _struct.xParagraphStyles.ToInt32();
+				address = _struct.xParagraphStyles.ToInt32();
 			} else {
-				fontPtr = _struct.xParagraphStyles.ToInt64();
+				address = _struct.xParagraphStyles.ToInt64();
 			}
 			for (int i = 0; i < ParagraphStyleCount; i++) {
-				ptr = new IntPtr(fontPtr);
+				ptr = new IntPtr(address);
 				Marshal.StructureToPtr(ParagraphStyles[i].ToStruct(), ptr, false);
-				fontPtr += paragraphStyleByteSize;
+				address += paragraphStyleByteSize;
 			}
 			#endregion
 			return _struct;

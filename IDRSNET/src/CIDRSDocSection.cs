@@ -52,17 +52,17 @@ namespace IDRSNET
             int iZoneStructSize = Marshal.SizeOf<IDRS_DOC_ZONE>();
             for (int i = 0; i < Zones.Length; i++)
             {
-                IntPtr _xObjs;
+                IntPtr _xZone;
                 if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
                 {
-                    _xObjs = new IntPtr(_struct.xZones.ToInt32() + i * iZoneStructSize);
+                    _xZone = new IntPtr(_struct.xZones.ToInt32() + i * iZoneStructSize);
                 }
                 else
                 {
-                    _xObjs = new IntPtr(_struct.xZones.ToInt64() + i * iZoneStructSize);
+                    _xZone = new IntPtr(_struct.xZones.ToInt64() + i * iZoneStructSize);
                 }
-                IDRS_DOC_ZONE strObjs = new IDRS_DOC_ZONE(_xObjs);
-                Zones[i] = new CIDRSDocZone(strObjs);
+                IDRS_DOC_ZONE _strZone = new IDRS_DOC_ZONE(_xZone);
+                Zones[i] = new CIDRSDocZone(_strZone);
             }
             ZoneCount = _struct.uiZoneCount;
         }

@@ -143,8 +143,8 @@ namespace IDRSNET
          Coordinates = new CIDRSRect(_struct.rcCoordinates);
          // A null pCellStyle yields a zeroed style. Its null font pointer then yields a default
          // font.
-         var pCellStyle = new IDRS_DOC_CELL_STYLE(_struct.pCellStyle);
-         CellStyle = new CIDRSDocCellStyle(pCellStyle);
+         var structCellStyle = new IDRS_DOC_CELL_STYLE(_struct.pCellStyle);
+         CellStyle = new CIDRSDocCellStyle(structCellStyle);
          FirstCol = _struct.uiFirstCol;
          ColSpan = _struct.uiColSpan;
          FirstRow = _struct.uiFirstRow;

@@ -140,8 +140,8 @@ namespace IDRSNET
          BLeftBorder = _struct.bLeftBorder != 0;
          BBottomBorder = _struct.bBottomBorder != 0;
          BRightBorder = _struct.bRightBorder != 0;
-         var pFont = new IDRS_DOC_FONT(_struct.pFont);
-         Font = new CIDRSDocFont(pFont);
+         var structFont = new IDRS_DOC_FONT(_struct.pFont);
+         Font = new CIDRSDocFont(structFont);
          Background = new CIDRSColor(_struct.clrBackground);
          ClrTopBorder = new CIDRSColor(_struct.clrTopBorder);
          ClrLeftBorder = new CIDRSColor(_struct.clrLeftBorder);

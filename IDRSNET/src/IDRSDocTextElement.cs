@@ -48,10 +48,10 @@ namespace IDRSNET
             ucConfidenceLevel = _class.ConfidenceLevel;
             structAdvancedConfidence = _class.AdvancedConfidence.ToStruct();
             uiAlternativeSolutionCount = _class.AlternativeSolutionCount;
-            int iAlternativeIdxStructSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE>();
+            int iAlternativeStructSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE>();
             // The size comes from AlternativeSolutionCount, which must not be larger than
             // Alternatives.Length.
-            xAlternatives = Marshal.AllocHGlobal((int)(iAlternativeIdxStructSize * _class.AlternativeSolutionCount));
+            xAlternatives = Marshal.AllocHGlobal((int)(iAlternativeStructSize * _class.AlternativeSolutionCount));
             long xAlternativeIndex;
             if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
             {
@@ -65,7 +65,7 @@ namespace IDRSNET
             {
                 IntPtr xItemField = new IntPtr(xAlternativeIndex);
                 Marshal.StructureToPtr<IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE>(_class.Alternatives[i].ToStruct(), xItemField, false);
-                xAlternativeIndex += iAlternativeIdxStructSize;
+                xAlternativeIndex += iAlternativeStructSize;
             }
             rcCoordinates = _class.Coordinates.ToStruct();
             lLanguage = _class.Language;
@@ -101,17 +101,17 @@ namespace IDRSNET
             // The array length follows the native count; xAlternatives is read only when that
             // count is non-zero.
             Alternatives = new CIDRSDocTextElementAlternative[_struct.uiAlternativeSolutionCount];
-            int iAlternativeIdxStructSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE>();
+            int iAlternativeStructSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE>();
             for (int i = 0; i < Alternatives.Length; i++)
             {
                 IntPtr _xAlternative;
                 if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
                 {
-                    _xAlternative = new IntPtr(_struct.xAlternatives.ToInt32() + i * iAlternativeIdxStructSize);
+                    _xAlternative = new IntPtr(_struct.xAlternatives.ToInt32() + i * iAlternativeStructSize);
                 }
                 else
                 {
-                    _xAlternative = new IntPtr(_struct.xAlternatives.ToInt64() + i * iAlternativeIdxStructSize);
+                    _xAlternative = new IntPtr(_struct.xAlternatives.ToInt64() + i * iAlternativeStructSize);
                 }
                 IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE strAlternative = new IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE(_xAlternative);
                 Alternatives[i] = new CIDRSDocTextElementAlternative(strAlternative);
@@ -135,10 +135,10 @@ namespace IDRSNET
             _struct.structAdvancedConfidence = AdvancedConfidence.ToStruct();
 
             _struct.uiAlternativeSolutionCount = AlternativeSolutionCount;
-            int iAlternativeIdxStructSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE>();
+            int iAlternativeStructSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE>();
             // The caller must make sure AlternativeSolutionCount matches the length of
             // Alternatives.
-            _struct.xAlternatives = Marshal.AllocHGlobal((int)(iAlternativeIdxStructSize * AlternativeSolutionCount));
+            _struct.xAlternatives = Marshal.AllocHGlobal((int)(iAlternativeStructSize * AlternativeSolutionCount));
             long xAlternativeIndex;
             if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
             {
@@ -152,7 +152,7 @@ namespace IDRSNET
             {
                 IntPtr xItemField = new IntPtr(xAlternativeIndex);
                 Marshal.StructureToPtr<IDRS_DOC_TEXT_ELEMENT_ALTERNATIVE>(Alternatives[i].ToStruct(), xItemField, false);
-                xAlternativeIndex += iAlternativeIdxStructSize;
+                xAlternativeIndex += iAlternativeStructSize;
             }
             _struct.rcCoordinates = Coordinates.ToStruct();
             _struct.lLanguage = this.Language;

@@ -134,16 +134,16 @@ namespace IDRSNET
             int iRectStructSize = Marshal.SizeOf<IDRS_RECT>();
             for (int i = 0; i < BlobCleanupRectangles.Length; i++)
             {
-                IntPtr _xAlternative;
+                IntPtr _xRect;
                 if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
                 {
-                    _xAlternative = new IntPtr(_struct.xrcBlobCleanupRectangles.ToInt32() + i * iRectStructSize);
+                    _xRect = new IntPtr(_struct.xrcBlobCleanupRectangles.ToInt32() + i * iRectStructSize);
                 }
                 else
                 {
-                    _xAlternative = new IntPtr(_struct.xrcBlobCleanupRectangles.ToInt64() + i * iRectStructSize);
+                    _xRect = new IntPtr(_struct.xrcBlobCleanupRectangles.ToInt64() + i * iRectStructSize);
                 }
-                IDRS_RECT strRect = new IDRS_RECT(_xAlternative);
+                IDRS_RECT strRect = new IDRS_RECT(_xRect);
                 BlobCleanupRectangles[i] = new CIDRSRect(strRect);
             }
             BlobCleanupRectangleCount = _struct.uiBlobCleanupRectangleCount;

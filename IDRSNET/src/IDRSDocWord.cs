@@ -39,24 +39,24 @@ namespace IDRSNET
         public IDRS_DOC_WORD(CIDRSDocWord _class)
         {
             uiTextElementCount = _class.TextElementCount;
-            int intSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT>();
+            int iTextElementStructSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT>();
             // Sized from TextElementCount, which must not exceed TextElements.Length.
-            xTextElements = Marshal.AllocHGlobal((int)(intSize * _class.TextElementCount));
-            long index;
+            xTextElements = Marshal.AllocHGlobal((int)(iTextElementStructSize * _class.TextElementCount));
+            long address;
             if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
             {
-                index = xTextElements.ToInt32();
+                address = xTextElements.ToInt32();
             }
             else
             {
-                index = xTextElements.ToInt64();
+                address = xTextElements.ToInt64();
             }
             for (int i = 0; i < _class.TextElementCount; i++)
             {
-                IntPtr arrayItem = new IntPtr(index);
+                IntPtr arrayItem = new IntPtr(address);
                 // fDeleteOld is false because the slot is newly allocated memory.
                 Marshal.StructureToPtr<IDRS_DOC_TEXT_ELEMENT>(_class.TextElements[i].ToStruct(), arrayItem, false);
-                index += intSize;
+                address += iTextElementStructSize;
             }
             rcCoordinates = _class.Coordinates.ToStruct();
             bFoundInDictionary = _class.FoundInDictionary ? 1 : 0;
@@ -85,20 +85,20 @@ namespace IDRSNET
         {
             TextElementCount = _struct.uiTextElementCount;
             TextElements = new CIDRSDocTextElement[_struct.uiTextElementCount];
-            int intSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT>();
+            int iTextElementStructSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT>();
             for (int i = 0; i < TextElements.Length; i++)
             {
-                IntPtr _xObjDescr;
+                IntPtr _xTextElement;
                 if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
                 {
-                    _xObjDescr = new IntPtr(_struct.xTextElements.ToInt32() + i * intSize);
+                    _xTextElement = new IntPtr(_struct.xTextElements.ToInt32() + i * iTextElementStructSize);
                 }
                 else
                 {
-                    _xObjDescr = new IntPtr(_struct.xTextElements.ToInt64() + i * intSize);
+                    _xTextElement = new IntPtr(_struct.xTextElements.ToInt64() + i * iTextElementStructSize);
                 }
-                IDRS_DOC_TEXT_ELEMENT strPtr = new IDRS_DOC_TEXT_ELEMENT(_xObjDescr);
-                TextElements[i] = new CIDRSDocTextElement(strPtr);
+                IDRS_DOC_TEXT_ELEMENT strTextElement = new IDRS_DOC_TEXT_ELEMENT(_xTextElement);
+                TextElements[i] = new CIDRSDocTextElement(strTextElement);
             }
             Coordinates = new CIDRSRect(_struct.rcCoordinates);
             FoundInDictionary = _struct.bFoundInDictionary != 0;
@@ -115,22 +115,22 @@ namespace IDRSNET
             IDRS_DOC_WORD _struct = new IDRS_DOC_WORD();
 
             _struct.uiTextElementCount = TextElementCount;
-            int intSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT>();
-            _struct.xTextElements = Marshal.AllocHGlobal((int)(intSize * TextElementCount));
-            long index; 
+            int iTextElementStructSize = Marshal.SizeOf<IDRS_DOC_TEXT_ELEMENT>();
+            _struct.xTextElements = Marshal.AllocHGlobal((int)(iTextElementStructSize * TextElementCount));
+            long address; 
             if (RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.X86)
             {
-               index = _struct.xTextElements.ToInt32();
+               address = _struct.xTextElements.ToInt32();
             }
             else
             {
-                index = _struct.xTextElements.ToInt64();
+                address = _struct.xTextElements.ToInt64();
             }
             for (int i = 0; i < TextElementCount; i++)
             {
-                IntPtr arrayItem = new IntPtr(index);
+                IntPtr arrayItem = new IntPtr(address);
                 Marshal.StructureToPtr<IDRS_DOC_TEXT_ELEMENT>(TextElements[i].ToStruct(), arrayItem, false);
-                index += intSize;
+                address += iTextElementStructSize;
             }
             _struct.rcCoordinates = Coordinates.ToStruct();
             _struct.bFoundInDictionary = FoundInDictionary ? 1 : 0;
