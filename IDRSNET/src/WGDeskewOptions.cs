@@ -101,11 +101,11 @@ namespace IDRSNET
         internal bool GetForceDeskew()
         {
             var exc = new idrs_exception();
-            var resultBridgeMode = CDeskewOptions_GetForceDeskew(this.m_classPointer, ref exc);
+            var resultForceDeskew = CDeskewOptions_GetForceDeskew(this.m_classPointer, ref exc);
             if (exc.ErrorCode > 0) { throw new CIDRSException(exc); }
             bool result;
             // Any nonzero native value reads as true, not just 1.
-            if (resultBridgeMode != 0) result = true; else result = false;
+            if (resultForceDeskew != 0) result = true; else result = false;
             return result;
         }
         /*** Property SetDimensionAdjust ***/
