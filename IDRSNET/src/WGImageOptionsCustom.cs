@@ -41,14 +41,14 @@ namespace IDRSNET
 
 		internal System.IntPtr Create()
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			// Cleared first so a failed creation leaves nothing that Destroy would free.
 			this.m_isClassPointerFromCreate = false;
-			this.m_classPointer = CImageOptionsCustom_Create(ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			this.m_classPointer = CImageOptionsCustom_Create(ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			this.m_isClassPointerFromCreate = true;
 			return this.m_classPointer;
@@ -56,22 +56,22 @@ namespace IDRSNET
 
 		internal System.IntPtr Create(string strFileExtension, uint uiCustomData)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			this.m_isClassPointerFromCreate = false;
 			// Both imports reach the same native entry point; only the marshalling of the
 			// extension string differs, following the platform's wide character setting.
 			if (WrapperGlue.IsWideCharacter())
 			{
-				this.m_classPointer = CImageOptionsCustom_Create2_W(strFileExtension, uiCustomData, ref (idrs_exception));
+				this.m_classPointer = CImageOptionsCustom_Create2_W(strFileExtension, uiCustomData, ref ex);
 			}
 			else
 			{
-				this.m_classPointer = CImageOptionsCustom_Create2_A(strFileExtension, uiCustomData, ref (idrs_exception));
+				this.m_classPointer = CImageOptionsCustom_Create2_A(strFileExtension, uiCustomData, ref ex);
 			}
-			if (idrs_exception.ErrorCode > 0)
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			this.m_isClassPointerFromCreate = true;
 			return this.m_classPointer;
@@ -89,13 +89,13 @@ namespace IDRSNET
 			{
 				return;
 			}
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			CImageOptionsCustom_Destroy(m_classPointer, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			CImageOptionsCustom_Destroy(m_classPointer, ref ex);
+			if (ex.ErrorCode > 0)
 			{
 				// A failed free keeps the pointer and ownership, so Destroy can be called again.
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			m_classPointer = System.IntPtr.Zero;
 		}
@@ -116,13 +116,13 @@ namespace IDRSNET
 
 		internal uint GetCustomData()
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			uint func_ret;
-			func_ret = CImageOptionsCustom_GetCustomData(m_classPointer, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			func_ret = CImageOptionsCustom_GetCustomData(m_classPointer, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			return func_ret;
 		}
@@ -133,17 +133,17 @@ namespace IDRSNET
 		/// </summary>
 		internal string GetFileExtension()
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			byte[] strFileExtension;
 			strFileExtension = new byte[1024];
 			// The size passed to the native side is WG_BUF_MAX_SIZE, not the 1024-byte array
 			// length; the two must stay in step so the native write cannot run past the array. The
 			// native return value is not used.
-			var dummy1 = CImageOptionsCustom_GetFileExtension(m_classPointer, strFileExtension, (uint) WG_BUF_MAX_SIZE, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			var dummy1 = CImageOptionsCustom_GetFileExtension(m_classPointer, strFileExtension, (uint) WG_BUF_MAX_SIZE, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			// The decoding must match the character width the native side wrote into the buffer.
 			return WrapperGlue.GetStringFromByteBuffer(strFileExtension);
@@ -151,30 +151,30 @@ namespace IDRSNET
 
 		internal void SetCustomData(uint uiCustomData)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			CImageOptionsCustom_SetCustomData(m_classPointer, uiCustomData, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			CImageOptionsCustom_SetCustomData(m_classPointer, uiCustomData, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 		}
 
 		internal void SetFileExtension(string strFileExtension)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			if (WrapperGlue.IsWideCharacter())
 			{
-				CImageOptionsCustom_SetFileExtension_W(m_classPointer, strFileExtension, ref (idrs_exception));
+				CImageOptionsCustom_SetFileExtension_W(m_classPointer, strFileExtension, ref ex);
 			}
 			else
 			{
-				CImageOptionsCustom_SetFileExtension_A(m_classPointer, strFileExtension, ref (idrs_exception));
+				CImageOptionsCustom_SetFileExtension_A(m_classPointer, strFileExtension, ref ex);
 			}
-			if (idrs_exception.ErrorCode > 0)
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 		}
 	}

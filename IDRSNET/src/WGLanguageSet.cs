@@ -53,13 +53,13 @@ namespace IDRSNET
 
 		internal System.IntPtr Create(IDRS_LANGUAGE lLanguage)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			this.m_isClassPointerFromCreate = false;
-			this.m_classPointer = CLanguageSet_Create(lLanguage, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			this.m_classPointer = CLanguageSet_Create(lLanguage, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			this.m_isClassPointerFromCreate = true;
 			return this.m_classPointer;
@@ -71,15 +71,15 @@ namespace IDRSNET
 		/// </summary>
 		internal System.IntPtr Create(IDRS_LANGUAGE[] xlLanguages)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			this.m_isClassPointerFromCreate = false;
 			// The enum array is marshalled as a plain native array of its underlying values, so
 			// the element layout must match the native language type.
-			this.m_classPointer = CLanguageSet_Create2(xlLanguages, ((uint) xlLanguages.Length), ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			this.m_classPointer = CLanguageSet_Create2(xlLanguages, (uint) xlLanguages.Length, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			this.m_isClassPointerFromCreate = true;
 			return this.m_classPointer;
@@ -97,12 +97,12 @@ namespace IDRSNET
 			{
 				return;
 			}
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			CLanguageSet_Destroy(m_classPointer, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			CLanguageSet_Destroy(m_classPointer, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			m_classPointer = System.IntPtr.Zero;
 		}
@@ -123,12 +123,12 @@ namespace IDRSNET
 
 		internal void Add(IDRS_LANGUAGE lLanguage)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			CLanguageSet_Add(m_classPointer, lLanguage, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			CLanguageSet_Add(m_classPointer, lLanguage, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 		}
 
@@ -138,24 +138,24 @@ namespace IDRSNET
 		/// </summary>
 		internal void Add(IDRS_LANGUAGE[] xlLanguages)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			CLanguageSet_Add2(m_classPointer, xlLanguages, ((uint) xlLanguages.Length), ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			CLanguageSet_Add2(m_classPointer, xlLanguages, (uint) xlLanguages.Length, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 		}
 
 		internal IDRS_LANGUAGE GetAt(uint uiIndex)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			IDRS_LANGUAGE func_ret;
-			func_ret = CLanguageSet_GetAt(m_classPointer, uiIndex, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			func_ret = CLanguageSet_GetAt(m_classPointer, uiIndex, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			return func_ret;
 		}
@@ -166,36 +166,36 @@ namespace IDRSNET
 		/// </summary>
 		internal void GetAt(uint uiStartIndex, uint uiCount, IDRS_LANGUAGE[] xElements)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			CLanguageSet_GetAt2(m_classPointer, uiStartIndex, uiCount, xElements, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			CLanguageSet_GetAt2(m_classPointer, uiStartIndex, uiCount, xElements, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 		}
 
 		internal uint GetCount()
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			uint func_ret;
-			func_ret = CLanguageSet_GetCount(m_classPointer, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			func_ret = CLanguageSet_GetCount(m_classPointer, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			return func_ret;
 		}
 
 		internal void RemoveAt(uint uiIndex)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			CLanguageSet_RemoveAt(m_classPointer, uiIndex, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			CLanguageSet_RemoveAt(m_classPointer, uiIndex, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 		}
 
@@ -205,13 +205,13 @@ namespace IDRSNET
 		/// </summary>
 		internal bool Remove(IDRS_LANGUAGE lLanguage)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			int func_ret;
-			func_ret = CLanguageSet_Remove(m_classPointer, lLanguage, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			func_ret = CLanguageSet_Remove(m_classPointer, lLanguage, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			if (func_ret != 0)
 			{
@@ -222,12 +222,12 @@ namespace IDRSNET
 
 		internal void RemoveAll()
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			CLanguageSet_RemoveAll(m_classPointer, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			CLanguageSet_RemoveAll(m_classPointer, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 		}
 
@@ -237,13 +237,13 @@ namespace IDRSNET
 		/// </summary>
 		internal bool Find(IDRS_LANGUAGE lLanguage, ref uint uiIndex)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			int func_ret;
-			func_ret = CLanguageSet_Find(m_classPointer, lLanguage, ref (uiIndex), ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			func_ret = CLanguageSet_Find(m_classPointer, lLanguage, ref uiIndex, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			if (func_ret != 0)
 			{
@@ -254,13 +254,13 @@ namespace IDRSNET
 
 		internal bool IsInSet(IDRS_LANGUAGE lLanguage)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			int func_ret;
-			func_ret = CLanguageSet_IsInSet(m_classPointer, lLanguage, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			func_ret = CLanguageSet_IsInSet(m_classPointer, lLanguage, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			if (func_ret != 0)
 			{
@@ -275,13 +275,13 @@ namespace IDRSNET
 		/// </summary>
 		internal IDRSNET.CLanguageSet Clone()
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			System.IntPtr func_ret;
-			func_ret = CLanguageSet_Clone(m_classPointer, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			func_ret = CLanguageSet_Clone(m_classPointer, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			// Passing true gives the new wrapper ownership of the cloned pointer.
 			return new IDRSNET.CLanguageSet(func_ret, true);
@@ -293,13 +293,13 @@ namespace IDRSNET
 		/// </summary>
 		internal bool IsEqual(IDRSNET.CLanguageSet argLanguageSet)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			int func_ret;
-			func_ret = CLanguageSet_IsEqual(m_classPointer, argLanguageSet.GetPointer(), ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			func_ret = CLanguageSet_IsEqual(m_classPointer, argLanguageSet.GetPointer(), ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			if (func_ret != 0)
 			{
