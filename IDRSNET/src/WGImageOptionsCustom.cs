@@ -118,13 +118,13 @@ namespace IDRSNET
 		{
 			idrs_exception ex;
 			ex = new idrs_exception();
-			uint func_ret;
-			func_ret = CImageOptionsCustom_GetCustomData(m_classPointer, ref ex);
+			uint uiCustomData;
+			uiCustomData = CImageOptionsCustom_GetCustomData(m_classPointer, ref ex);
 			if (ex.ErrorCode > 0)
 			{
 				throw new CIDRSException(ex);
 			}
-			return func_ret;
+			return uiCustomData;
 		}
 
 		/// <summary>

@@ -151,13 +151,13 @@ namespace IDRSNET
 		{
 			idrs_exception ex;
 			ex = new idrs_exception();
-			IDRS_LANGUAGE func_ret;
-			func_ret = CLanguageSet_GetAt(m_classPointer, uiIndex, ref ex);
+			IDRS_LANGUAGE lLanguage;
+			lLanguage = CLanguageSet_GetAt(m_classPointer, uiIndex, ref ex);
 			if (ex.ErrorCode > 0)
 			{
 				throw new CIDRSException(ex);
 			}
-			return func_ret;
+			return lLanguage;
 		}
 
 		/// <summary>
@@ -179,13 +179,13 @@ namespace IDRSNET
 		{
 			idrs_exception ex;
 			ex = new idrs_exception();
-			uint func_ret;
-			func_ret = CLanguageSet_GetCount(m_classPointer, ref ex);
+			uint uiCount;
+			uiCount = CLanguageSet_GetCount(m_classPointer, ref ex);
 			if (ex.ErrorCode > 0)
 			{
 				throw new CIDRSException(ex);
 			}
-			return func_ret;
+			return uiCount;
 		}
 
 		internal void RemoveAt(uint uiIndex)
@@ -207,13 +207,13 @@ namespace IDRSNET
 		{
 			idrs_exception ex;
 			ex = new idrs_exception();
-			int func_ret;
-			func_ret = CLanguageSet_Remove(m_classPointer, lLanguage, ref ex);
+			int iRemoved;
+			iRemoved = CLanguageSet_Remove(m_classPointer, lLanguage, ref ex);
 			if (ex.ErrorCode > 0)
 			{
 				throw new CIDRSException(ex);
 			}
-			if (func_ret != 0)
+			if (iRemoved != 0)
 			{
 				return true;
 			}
@@ -239,13 +239,13 @@ namespace IDRSNET
 		{
 			idrs_exception ex;
 			ex = new idrs_exception();
-			int func_ret;
-			func_ret = CLanguageSet_Find(m_classPointer, lLanguage, ref uiIndex, ref ex);
+			int iFound;
+			iFound = CLanguageSet_Find(m_classPointer, lLanguage, ref uiIndex, ref ex);
 			if (ex.ErrorCode > 0)
 			{
 				throw new CIDRSException(ex);
 			}
-			if (func_ret != 0)
+			if (iFound != 0)
 			{
 				return true;
 			}
@@ -256,13 +256,13 @@ namespace IDRSNET
 		{
 			idrs_exception ex;
 			ex = new idrs_exception();
-			int func_ret;
-			func_ret = CLanguageSet_IsInSet(m_classPointer, lLanguage, ref ex);
+			int iInSet;
+			iInSet = CLanguageSet_IsInSet(m_classPointer, lLanguage, ref ex);
 			if (ex.ErrorCode > 0)
 			{
 				throw new CIDRSException(ex);
 			}
-			if (func_ret != 0)
+			if (iInSet != 0)
 			{
 				return true;
 			}
@@ -277,14 +277,14 @@ namespace IDRSNET
 		{
 			idrs_exception ex;
 			ex = new idrs_exception();
-			System.IntPtr func_ret;
-			func_ret = CLanguageSet_Clone(m_classPointer, ref ex);
+			System.IntPtr ptrClone;
+			ptrClone = CLanguageSet_Clone(m_classPointer, ref ex);
 			if (ex.ErrorCode > 0)
 			{
 				throw new CIDRSException(ex);
 			}
 			// Passing true gives the new wrapper ownership of the cloned pointer.
-			return new IDRSNET.CLanguageSet(func_ret, true);
+			return new IDRSNET.CLanguageSet(ptrClone, true);
 		}
 
 		/// <summary>
@@ -295,13 +295,13 @@ namespace IDRSNET
 		{
 			idrs_exception ex;
 			ex = new idrs_exception();
-			int func_ret;
-			func_ret = CLanguageSet_IsEqual(m_classPointer, argLanguageSet.GetPointer(), ref ex);
+			int iEqual;
+			iEqual = CLanguageSet_IsEqual(m_classPointer, argLanguageSet.GetPointer(), ref ex);
 			if (ex.ErrorCode > 0)
 			{
 				throw new CIDRSException(ex);
 			}
-			if (func_ret != 0)
+			if (iEqual != 0)
 			{
 				return true;
 			}
