@@ -135,18 +135,17 @@ namespace IDRSNET
 		{
 			idrs_exception ex;
 			ex = new idrs_exception();
-			byte[] strFileExtension;
-			strFileExtension = new byte[1024];
-			// The size passed to the native side is WG_BUF_MAX_SIZE, not the 1024-byte array
-			// length; the two must stay in step so the native write cannot run past the array. The
-			// native return value is not used.
-			var dummy1 = CImageOptionsCustom_GetFileExtension(m_classPointer, strFileExtension, (uint) WG_BUF_MAX_SIZE, ref ex);
+			byte[] bArrFileExtension;
+			bArrFileExtension = new byte[WG_BUF_MAX_SIZE];
+			// The buffer and the size passed to the native side are both WG_BUF_MAX_SIZE, so the
+			// native write cannot run past the array. The native return value is not used.
+			CImageOptionsCustom_GetFileExtension(m_classPointer, bArrFileExtension, WG_BUF_MAX_SIZE, ref ex);
 			if (ex.ErrorCode > 0)
 			{
 				throw new CIDRSException(ex);
 			}
 			// The decoding must match the character width the native side wrote into the buffer.
-			return WrapperGlue.GetStringFromByteBuffer(strFileExtension);
+			return WrapperGlue.GetStringFromByteBuffer(bArrFileExtension);
 		}
 
 		internal void SetCustomData(uint uiCustomData)
