@@ -77,12 +77,12 @@ namespace IDRSNET
       }
     }
 
-    new internal IntPtr GetPointer()
+    internal IntPtr GetPointer()
     {
       return m_classPointer;
     }
     
-    new internal void SetPointer(IntPtr ptr)
+    internal void SetPointer(IntPtr ptr)
     {
       m_classPointer = ptr;
       m_isClassPointerFromCreate = false;
