@@ -241,13 +241,13 @@ namespace IDRSNET
         {
             idrs_exception exception = new idrs_exception();
 
-            UInt32 i = CMultiContext_GetCount(m_classPointer, ref exception);
+            UInt32 uiCount = CMultiContext_GetCount(m_classPointer, ref exception);
 
             if (exception.ErrorCode > 0)
             {
                 throw new CIDRSException(exception);
             }
-            return i;
+            return uiCount;
         }
 
         [DllImport(interfaceDLL, CallingConvention = CallingConvention.Cdecl)]

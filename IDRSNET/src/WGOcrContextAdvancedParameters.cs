@@ -290,13 +290,13 @@ namespace IDRSNET
         {
             idrs_exception exception = new idrs_exception();
 
-            UInt32 i = COcrContextAdvancedParameters_GetFinePitch(m_classPointer, ref exception);
+            UInt32 uiFinePitch = COcrContextAdvancedParameters_GetFinePitch(m_classPointer, ref exception);
 
             if (exception.ErrorCode > 0)
             {
                 throw new CIDRSException(exception);
             }
-            return i;
+            return uiFinePitch;
         }
 
         [DllImport(interfaceDLL, CallingConvention = CallingConvention.Cdecl)]

@@ -18,13 +18,13 @@ namespace IDRSNET
 
             idrs_exception exception = new idrs_exception();
            
-            int i = COcrContextHelper_CanLimitCharset(argOcrContext.GetPointer(), ref exception);
+            int iCanLimitCharset = COcrContextHelper_CanLimitCharset(argOcrContext.GetPointer(), ref exception);
 
             if (exception.ErrorCode > 0)
             {
                 throw new CIDRSException(exception);
             }
-            return (i != 0);
+            return (iCanLimitCharset != 0);
 
         }
 
