@@ -338,7 +338,7 @@ namespace IDRSNET
       internal IDRSNET.CIDRSObjArray<IDRSNET.CPageSection2> GetSections()
       {
          idrs_exception pargException = new idrs_exception();
-         IntPtr iReturnValue = CPageContent2_GetSections(m_classPointer, ref pargException);
+         IntPtr ptrReturnValue = CPageContent2_GetSections(m_classPointer, ref pargException);
 
          if(pargException.ErrorCode > 0)
          {
@@ -350,11 +350,11 @@ namespace IDRSNET
          // sections are unchanged.
          if(m_objarrCPageSection2 == null)
          {
-            m_objarrCPageSection2 = new CIDRSObjArray<CPageSection2>(iReturnValue);
+            m_objarrCPageSection2 = new CIDRSObjArray<CPageSection2>(ptrReturnValue);
          }
          else
          {
-         CIDRSObjArray<CPageSection2> objarrCPageSection2 = new CIDRSObjArray<CPageSection2>(iReturnValue);
+         CIDRSObjArray<CPageSection2> objarrCPageSection2 = new CIDRSObjArray<CPageSection2>(ptrReturnValue);
          if(!System.Linq.Enumerable.SequenceEqual(objarrCPageSection2, m_objarrCPageSection2, new CIDRSObjeCompare()))
          {
             m_objarrCPageSection2 = objarrCPageSection2;
@@ -367,7 +367,7 @@ namespace IDRSNET
       internal IDRSNET.CIDRSObjArray<IDRSNET.CPageGraphicShape> GetGraphicShapes()
       {
          idrs_exception pargException = new idrs_exception();
-         IntPtr iReturnValue = CPageContent2_GetGraphicShapes(m_classPointer, ref pargException);
+         IntPtr ptrReturnValue = CPageContent2_GetGraphicShapes(m_classPointer, ref pargException);
 
          if(pargException.ErrorCode > 0)
          {
@@ -376,11 +376,11 @@ namespace IDRSNET
          // Same caching rule as GetSections, applied to the graphic shapes array.
          if(m_objarrCPageGraphicShape == null)
          {
-            m_objarrCPageGraphicShape = new CIDRSObjArray<CPageGraphicShape>(iReturnValue);
+            m_objarrCPageGraphicShape = new CIDRSObjArray<CPageGraphicShape>(ptrReturnValue);
          }
          else
          {
-         CIDRSObjArray<CPageGraphicShape> objarrCPageGraphicShape = new CIDRSObjArray<CPageGraphicShape>(iReturnValue);
+         CIDRSObjArray<CPageGraphicShape> objarrCPageGraphicShape = new CIDRSObjArray<CPageGraphicShape>(ptrReturnValue);
          if(!System.Linq.Enumerable.SequenceEqual(objarrCPageGraphicShape, m_objarrCPageGraphicShape, new CIDRSObjeCompare()))
          {
             m_objarrCPageGraphicShape = objarrCPageGraphicShape;
@@ -421,13 +421,13 @@ namespace IDRSNET
          }
       }
 
-      internal void SetPageMargins(IDRSNET.CIDRSMargins stPageMargins)
+      internal void SetPageMargins(IDRSNET.CIDRSMargins argPageMargins)
       {
          idrs_exception pargException = new idrs_exception();
          // The managed margins are copied into a native struct passed by reference. The possibly
          // adjusted values are then copied back into the caller's object.
-         IDRS_MARGINS __Ref__stPageMargins = new IDRS_MARGINS(stPageMargins);
-         CPageContent2_SetPageMargins(m_classPointer, ref __Ref__stPageMargins, ref pargException);
+         IDRS_MARGINS stPageMargins = new IDRS_MARGINS(argPageMargins);
+         CPageContent2_SetPageMargins(m_classPointer, ref stPageMargins, ref pargException);
 
          if(pargException.ErrorCode > 0)
          {
@@ -436,7 +436,7 @@ namespace IDRSNET
 
          // Runs only when the native call succeeds, so on error the caller's margins are left as
          // passed in.
-         stPageMargins.Update(__Ref__stPageMargins);
+         argPageMargins.Update(stPageMargins);
       }
       internal void SetPageMainLanguage(IDRS_LANGUAGE evPageLanguage)
       {
