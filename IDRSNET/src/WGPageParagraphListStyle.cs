@@ -236,14 +236,13 @@ namespace IDRSNET
 		{
 			idrs_exception exception = new idrs_exception();
 
-			IDRS_RECT result_0 = CPageParagraphListStyle_GetCoordinates(m_classPointer, ref exception);
+			IDRS_RECT result = CPageParagraphListStyle_GetCoordinates(m_classPointer, ref exception);
 
 			if (exception.ErrorCode > 0)
 				throw new CIDRSException(exception);
 			// The native rect is returned by value and copied into a new managed rect, so changing
 			// the result does not change the style.
-			CIDRSRect lResult_0 = new CIDRSRect(result_0);
-			return lResult_0;
+			return new CIDRSRect(result);
 		}
 		/// <summary>
 		/// Sets list top-level item type

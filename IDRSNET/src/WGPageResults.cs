@@ -120,8 +120,7 @@ namespace IDRSNET
 				throw new CIDRSException(exception);
 			// The returned pointer is wrapped in a new managed page object each time this is
 			// called, and is not checked for Zero before wrapping.
-			CIDRSDocPage lResult = new CIDRSDocPage(new IDRS_DOC_PAGE(result));
-			return lResult;
+			return new CIDRSDocPage(new IDRS_DOC_PAGE(result));
 		}
 		/// <summary>
 		/// Returns true if formatting information is present.
@@ -149,18 +148,18 @@ namespace IDRSNET
 		{
 			// The helper exposes the managed parser to native code through a pointer, so it must
 			// stay alive while the native call uses it.
-			WGPageResultsParserHelper struct_argResultsParser = new WGPageResultsParserHelper(argResultsParser);
+			WGPageResultsParserHelper resultsParserHelper = new WGPageResultsParserHelper(argResultsParser);
 			idrs_exception exception = new idrs_exception();
 
 
-			CPageResults_ParsePage(m_classPointer, struct_argResultsParser.GetPointer(), ref exception);
+			CPageResults_ParsePage(m_classPointer, resultsParserHelper.GetPointer(), ref exception);
 
 
 			if (exception.ErrorCode > 0)
 				throw new CIDRSException(exception);
 			// Keeps the helper from being collected until the native parse has returned. If the
 			// native call reports an error, the throw happens first and this line is skipped.
-			GC.KeepAlive(struct_argResultsParser);
+			GC.KeepAlive(resultsParserHelper);
 		}
 	}
 }
