@@ -356,8 +356,8 @@ namespace IDRSNET
                 throw new CIDRSException(idrs_exception);
             }
             // Any non-zero value from the engine reads as true, not only 1.
-            bDetectOrientation = argbDetectOrientation == 0 ? false : true;
-            bRotatePage = argbRotatePage == 0 ? false : true;
+            bDetectOrientation = argbDetectOrientation != 0;
+            bRotatePage = argbRotatePage != 0;
         }
         /// <summary>AnalyzeLayout
         /// 
