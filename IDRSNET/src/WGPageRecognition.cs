@@ -346,18 +346,18 @@ namespace IDRSNET
             idrs_exception = new idrs_exception();
             // The current values of the ref arguments are passed in as 1 or 0. The native call
             // overwrites them with the stored settings.
-            Int32 argbDetectOrientation;
-            argbDetectOrientation = bDetectOrientation ? (1):(0);
-            Int32 argbRotatePage;
-            argbRotatePage = bRotatePage ? (1):(0);
-                CPageRecognition_GetOrientationDetection(m_classPointer, ref argbDetectOrientation, ref argbRotatePage, ref idrs_exception);
+            Int32 iDetectOrientation;
+            iDetectOrientation = bDetectOrientation ? (1):(0);
+            Int32 iRotatePage;
+            iRotatePage = bRotatePage ? (1):(0);
+                CPageRecognition_GetOrientationDetection(m_classPointer, ref iDetectOrientation, ref iRotatePage, ref idrs_exception);
             if (idrs_exception.ErrorCode > 0)
             {
                 throw new CIDRSException(idrs_exception);
             }
             // Any non-zero value from the engine reads as true, not only 1.
-            bDetectOrientation = argbDetectOrientation != 0;
-            bRotatePage = argbRotatePage != 0;
+            bDetectOrientation = iDetectOrientation != 0;
+            bRotatePage = iRotatePage != 0;
         }
         /// <summary>AnalyzeLayout
         /// 
@@ -380,21 +380,21 @@ namespace IDRSNET
         {
             idrs_exception idrs_exception;
             idrs_exception = new idrs_exception();
-            IDRS_RECT tmpIDRS_RECT_CIDRSRect;
-            tmpIDRS_RECT_CIDRSRect = new IDRS_RECT();
-            IntPtr tmpIDRS_RECT_CIDRSRect_ptr;
-            tmpIDRS_RECT_CIDRSRect_ptr = IntPtr.Zero;
+            IDRS_RECT stRectangle;
+            stRectangle = new IDRS_RECT();
+            IntPtr ptrRectangle;
+            ptrRectangle = IntPtr.Zero;
             // A null rectangle is passed to the engine as a zero pointer, and no unmanaged memory
             // is allocated. Only a non-null rectangle is copied into a block allocated here, so
             // the engine can read it and write back through the pointer.
             if (pRectangle != null)
             {
-                tmpIDRS_RECT_CIDRSRect = new IDRS_RECT(pRectangle);             
-                tmpIDRS_RECT_CIDRSRect_ptr = Marshal.AllocHGlobal(Marshal.SizeOf(tmpIDRS_RECT_CIDRSRect));
-                Marshal.StructureToPtr(tmpIDRS_RECT_CIDRSRect, tmpIDRS_RECT_CIDRSRect_ptr, fDeleteOld: true);
+                stRectangle = new IDRS_RECT(pRectangle);             
+                ptrRectangle = Marshal.AllocHGlobal(Marshal.SizeOf(stRectangle));
+                Marshal.StructureToPtr(stRectangle, ptrRectangle, fDeleteOld: true);
             }
             uint returnRetVal;
-                returnRetVal = CPageRecognition_AnalyzeLayout(m_classPointer, argPage.GetPointer(), eEngine, tmpIDRS_RECT_CIDRSRect_ptr, ref idrs_exception);
+                returnRetVal = CPageRecognition_AnalyzeLayout(m_classPointer, argPage.GetPointer(), eEngine, ptrRectangle, ref idrs_exception);
             // Only a positive error code counts as a failure. Zero and negative codes fall through
             // as success.
             if (idrs_exception.ErrorCode > 0)
@@ -403,7 +403,7 @@ namespace IDRSNET
                 // the call. The caller's rectangle is then left unchanged.
                 if (pRectangle != null)
                 {
-                    Marshal.FreeHGlobal(tmpIDRS_RECT_CIDRSRect_ptr);
+                    Marshal.FreeHGlobal(ptrRectangle);
                 }
                 throw new CIDRSException(idrs_exception);
             }
@@ -412,9 +412,9 @@ namespace IDRSNET
             // before FreeHGlobal.
             if (pRectangle != null)
             {
-                tmpIDRS_RECT_CIDRSRect = Marshal.PtrToStructure<IDRS_RECT>(tmpIDRS_RECT_CIDRSRect_ptr);
-                Marshal.FreeHGlobal(tmpIDRS_RECT_CIDRSRect_ptr);
-                pRectangle.Update(tmpIDRS_RECT_CIDRSRect);
+                stRectangle = Marshal.PtrToStructure<IDRS_RECT>(ptrRectangle);
+                Marshal.FreeHGlobal(ptrRectangle);
+                pRectangle.Update(stRectangle);
             }
             return returnRetVal;
         }
@@ -441,27 +441,27 @@ namespace IDRSNET
         {
             idrs_exception idrs_exception;
             idrs_exception = new idrs_exception();
-            IDRS_RECT tmpIDRS_RECT_CIDRSRect;
-            tmpIDRS_RECT_CIDRSRect = new IDRS_RECT();
-            IntPtr tmpIDRS_RECT_CIDRSRect_ptr;
-            tmpIDRS_RECT_CIDRSRect_ptr = IntPtr.Zero;
+            IDRS_RECT stRectangle;
+            stRectangle = new IDRS_RECT();
+            IntPtr ptrRectangle;
+            ptrRectangle = IntPtr.Zero;
             // Same rectangle handling as AnalyzeLayout: a null rectangle becomes a zero pointer,
             // and a non-null one gets a temporary unmanaged copy the engine may change.
             if (pRectangle != null)
             {
-                tmpIDRS_RECT_CIDRSRect = new IDRS_RECT(pRectangle);             
-                tmpIDRS_RECT_CIDRSRect_ptr = Marshal.AllocHGlobal(Marshal.SizeOf(tmpIDRS_RECT_CIDRSRect));
-                Marshal.StructureToPtr(tmpIDRS_RECT_CIDRSRect, tmpIDRS_RECT_CIDRSRect_ptr, fDeleteOld: true);
+                stRectangle = new IDRS_RECT(pRectangle);             
+                ptrRectangle = Marshal.AllocHGlobal(Marshal.SizeOf(stRectangle));
+                Marshal.StructureToPtr(stRectangle, ptrRectangle, fDeleteOld: true);
             }
             TextDetectionResults returnRetVal;
-                returnRetVal = CPageRecognition_AnalyzeLayoutEx(m_classPointer, argPage.GetPointer(), eEngine, tmpIDRS_RECT_CIDRSRect_ptr, ref idrs_exception);
+                returnRetVal = CPageRecognition_AnalyzeLayoutEx(m_classPointer, argPage.GetPointer(), eEngine, ptrRectangle, ref idrs_exception);
             // On a native error the temporary rectangle block is freed and the caller's rectangle
             // is not updated.
             if (idrs_exception.ErrorCode > 0)
             {
                 if (pRectangle != null)
                 {
-                    Marshal.FreeHGlobal(tmpIDRS_RECT_CIDRSRect_ptr);
+                    Marshal.FreeHGlobal(ptrRectangle);
                 }
                 throw new CIDRSException(idrs_exception);
             }
@@ -469,9 +469,9 @@ namespace IDRSNET
             // the block is freed only after it has been read.
             if (pRectangle != null)
             {
-                tmpIDRS_RECT_CIDRSRect = Marshal.PtrToStructure<IDRS_RECT>(tmpIDRS_RECT_CIDRSRect_ptr);
-                Marshal.FreeHGlobal(tmpIDRS_RECT_CIDRSRect_ptr);
-                pRectangle.Update(tmpIDRS_RECT_CIDRSRect);
+                stRectangle = Marshal.PtrToStructure<IDRS_RECT>(ptrRectangle);
+                Marshal.FreeHGlobal(ptrRectangle);
+                pRectangle.Update(stRectangle);
             }
             // The results struct is returned by value from the native call and wrapped here with
             // no further checks.
@@ -532,29 +532,29 @@ namespace IDRSNET
         {
             idrs_exception idrs_exception;
             idrs_exception = new idrs_exception();
-            IDRS_RECT tmpIDRS_RECT_CIDRSRect;
-            tmpIDRS_RECT_CIDRSRect = new IDRS_RECT();
-            IntPtr tmpIDRS_RECT_CIDRSRect_ptr;
-            tmpIDRS_RECT_CIDRSRect_ptr = IntPtr.Zero;
+            IDRS_RECT stRectangle;
+            stRectangle = new IDRS_RECT();
+            IntPtr ptrRectangle;
+            ptrRectangle = IntPtr.Zero;
             // A null rectangle is sent as a zero pointer, and the existing summary describes that
             // as processing everything. Otherwise a temporary unmanaged copy is made for the
             // engine.
             if (pRectangle != null)
             {
-                tmpIDRS_RECT_CIDRSRect = new IDRS_RECT(pRectangle);             
-                tmpIDRS_RECT_CIDRSRect_ptr = Marshal.AllocHGlobal(Marshal.SizeOf(tmpIDRS_RECT_CIDRSRect));
-                Marshal.StructureToPtr(tmpIDRS_RECT_CIDRSRect, tmpIDRS_RECT_CIDRSRect_ptr, fDeleteOld: true);
+                stRectangle = new IDRS_RECT(pRectangle);             
+                ptrRectangle = Marshal.AllocHGlobal(Marshal.SizeOf(stRectangle));
+                Marshal.StructureToPtr(stRectangle, ptrRectangle, fDeleteOld: true);
             }
             uint returnRetVal;
                 // The managed bool is sent as 1 or 0 because the native side takes an int.
-                returnRetVal = CPageRecognition_RecognizePage(m_classPointer, argPage.GetPointer(), engine, tmpIDRS_RECT_CIDRSRect_ptr, bReadTextFormat ? (1):(0), ref idrs_exception);
+                returnRetVal = CPageRecognition_RecognizePage(m_classPointer, argPage.GetPointer(), engine, ptrRectangle, bReadTextFormat ? (1):(0), ref idrs_exception);
             if (idrs_exception.ErrorCode > 0)
             {
                 // The temporary block is released before the exception leaves, and the caller's
                 // rectangle keeps its original values.
                 if (pRectangle != null)
                 {
-                    Marshal.FreeHGlobal(tmpIDRS_RECT_CIDRSRect_ptr);
+                    Marshal.FreeHGlobal(ptrRectangle);
                 }
                 throw new CIDRSException(idrs_exception);
             }
@@ -562,9 +562,9 @@ namespace IDRSNET
             // object before the block is freed.
             if (pRectangle != null)
             {
-                tmpIDRS_RECT_CIDRSRect = Marshal.PtrToStructure<IDRS_RECT>(tmpIDRS_RECT_CIDRSRect_ptr);
-                Marshal.FreeHGlobal(tmpIDRS_RECT_CIDRSRect_ptr);
-                pRectangle.Update(tmpIDRS_RECT_CIDRSRect);
+                stRectangle = Marshal.PtrToStructure<IDRS_RECT>(ptrRectangle);
+                Marshal.FreeHGlobal(ptrRectangle);
+                pRectangle.Update(stRectangle);
             }
             return returnRetVal;
         }
@@ -592,26 +592,26 @@ namespace IDRSNET
         {
             idrs_exception idrs_exception;
             idrs_exception = new idrs_exception();
-            IDRS_RECT tmpIDRS_RECT_CIDRSRect;
-            tmpIDRS_RECT_CIDRSRect = new IDRS_RECT();
-            IntPtr tmpIDRS_RECT_CIDRSRect_ptr;
-            tmpIDRS_RECT_CIDRSRect_ptr = IntPtr.Zero;
+            IDRS_RECT stRectangle;
+            stRectangle = new IDRS_RECT();
+            IntPtr ptrRectangle;
+            ptrRectangle = IntPtr.Zero;
             // Same rectangle handling as RecognizePage: a zero pointer for null, otherwise a
             // temporary copy that is freed on both the error path and the success path.
             if (pRectangle != null)
             {
-                tmpIDRS_RECT_CIDRSRect = new IDRS_RECT(pRectangle);             
-                tmpIDRS_RECT_CIDRSRect_ptr = Marshal.AllocHGlobal(Marshal.SizeOf(tmpIDRS_RECT_CIDRSRect));
-                Marshal.StructureToPtr(tmpIDRS_RECT_CIDRSRect, tmpIDRS_RECT_CIDRSRect_ptr, fDeleteOld: true);
+                stRectangle = new IDRS_RECT(pRectangle);             
+                ptrRectangle = Marshal.AllocHGlobal(Marshal.SizeOf(stRectangle));
+                Marshal.StructureToPtr(stRectangle, ptrRectangle, fDeleteOld: true);
             }
             TextDetectionResults returnRetVal;
-                returnRetVal = CPageRecognition_RecognizePageEx(m_classPointer, argPage.GetPointer(), engine, tmpIDRS_RECT_CIDRSRect_ptr, bReadTextFormat ? (1):(0), ref idrs_exception);
+                returnRetVal = CPageRecognition_RecognizePageEx(m_classPointer, argPage.GetPointer(), engine, ptrRectangle, bReadTextFormat ? (1):(0), ref idrs_exception);
             // On failure the block is freed and nothing is copied back to the caller.
             if (idrs_exception.ErrorCode > 0)
             {
                 if (pRectangle != null)
                 {
-                    Marshal.FreeHGlobal(tmpIDRS_RECT_CIDRSRect_ptr);
+                    Marshal.FreeHGlobal(ptrRectangle);
                 }
                 throw new CIDRSException(idrs_exception);
             }
@@ -619,9 +619,9 @@ namespace IDRSNET
             // then copied into the caller's object.
             if (pRectangle != null)
             {
-                tmpIDRS_RECT_CIDRSRect = Marshal.PtrToStructure<IDRS_RECT>(tmpIDRS_RECT_CIDRSRect_ptr);
-                Marshal.FreeHGlobal(tmpIDRS_RECT_CIDRSRect_ptr);
-                pRectangle.Update(tmpIDRS_RECT_CIDRSRect);
+                stRectangle = Marshal.PtrToStructure<IDRS_RECT>(ptrRectangle);
+                Marshal.FreeHGlobal(ptrRectangle);
+                pRectangle.Update(stRectangle);
             }
             return new CTextdetectionresults(returnRetVal);
         }
@@ -640,17 +640,17 @@ namespace IDRSNET
         {
             // The progress interface is wrapped in a helper whose pointer is handed to the native
             // engine.
-            WGProgressHelper argProgress_WGProgressHelper = new WGProgressHelper(argProgress);
+            WGProgressHelper progressHelper = new WGProgressHelper(argProgress);
             idrs_exception idrs_exception;
             idrs_exception = new idrs_exception();
-                CPageRecognition_SetProgressCallback(m_classPointer, argProgress_WGProgressHelper.GetPointer(), ref idrs_exception);
+                CPageRecognition_SetProgressCallback(m_classPointer, progressHelper.GetPointer(), ref idrs_exception);
             if (idrs_exception.ErrorCode > 0)
             {
                 throw new CIDRSException(idrs_exception);
             }
             // The helper is kept reachable until the native call has returned, so the collector
             // cannot reclaim it while its pointer is still in use during the call.
-            GC.KeepAlive(argProgress_WGProgressHelper);
+            GC.KeepAlive(progressHelper);
         }
         /// <summary>ResetProgressCallback
         /// 
@@ -731,17 +731,17 @@ namespace IDRSNET
         internal void SetAdvancedDecision(CAdvancedDecision pobjAdvancedDecision)
         {
             // The decision object is wrapped in a helper so the engine receives a native pointer.
-            WGAdvancedDecisionHelper pobjAdvancedDecision_WGAdvancedDecisionHelper = new WGAdvancedDecisionHelper(pobjAdvancedDecision);
+            WGAdvancedDecisionHelper advancedDecisionHelper = new WGAdvancedDecisionHelper(pobjAdvancedDecision);
             idrs_exception idrs_exception;
             idrs_exception = new idrs_exception();
-                CPageRecognition_SetAdvancedDecision(m_classPointer, pobjAdvancedDecision_WGAdvancedDecisionHelper.GetPointer(), ref idrs_exception);
+                CPageRecognition_SetAdvancedDecision(m_classPointer, advancedDecisionHelper.GetPointer(), ref idrs_exception);
             if (idrs_exception.ErrorCode > 0)
             {
                 throw new CIDRSException(idrs_exception);
             }
             // The helper is kept alive until after the native call, so its pointer stays valid for
             // the length of that call.
-            GC.KeepAlive(pobjAdvancedDecision_WGAdvancedDecisionHelper);
+            GC.KeepAlive(advancedDecisionHelper);
         }
         /// <summary>SetLanguageDetection
         /// 
@@ -1017,18 +1017,18 @@ namespace IDRSNET
         {
             idrs_exception idrs_exception;
             idrs_exception = new idrs_exception();
-            IDRS_RECT tmpIDRS_RECT_CIDRSRect;
+            IDRS_RECT stBoundingBox;
             // The rectangle is converted to the native struct and passed by ref, so the engine can
             // change it during the call.
-            tmpIDRS_RECT_CIDRSRect = new IDRS_RECT(rcBoundingBox);
-                CPageSection2_SetBoundingBox(m_classPointer, ref tmpIDRS_RECT_CIDRSRect, ref idrs_exception);
+            stBoundingBox = new IDRS_RECT(rcBoundingBox);
+                CPageSection2_SetBoundingBox(m_classPointer, ref stBoundingBox, ref idrs_exception);
             if (idrs_exception.ErrorCode > 0)
             {
                 throw new CIDRSException(idrs_exception);
             }
             // Whatever the engine left in the struct is copied back into the caller's rectangle,
             // and only after the call succeeded.
-            rcBoundingBox.Update(tmpIDRS_RECT_CIDRSRect);
+            rcBoundingBox.Update(stBoundingBox);
         }
         /// <summary>GetColumns
         /// 
