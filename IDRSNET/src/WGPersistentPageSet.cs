@@ -240,12 +240,12 @@ namespace IDRSNET
         internal void Get(UInt32 uiIndex, ref string strXmlPath, ref string strImagePath)
         {
             idrs_exception argEx = new idrs_exception();
-            // Fixed 1024-byte buffers are allocated for each path.
-            byte[] bArrXmlPath = new byte[1024];
-            byte[] bArrImagePath = new byte[1024];
+            // A buffer of WG_BUF_MAX_SIZE bytes is allocated for each path.
+            byte[] bArrXmlPath = new byte[WG_BUF_MAX_SIZE];
+            byte[] bArrImagePath = new byte[WG_BUF_MAX_SIZE];
 
-            // The size passed to native code is WG_BUF_MAX_SIZE, not the array length. The native
-            // code may write up to that many bytes, so the buffers must be at least that large.
+            // The size passed to native code is WG_BUF_MAX_SIZE, the length of both buffers, so the
+            // native code cannot write past their end.
             CPersistentPageSet_Get(m_classPointer, uiIndex, bArrXmlPath, WG_BUF_MAX_SIZE, bArrImagePath, WG_BUF_MAX_SIZE, ref argEx);
 
             // On failure the ref strings are left untouched.
