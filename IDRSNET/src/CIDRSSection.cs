@@ -31,7 +31,7 @@ namespace IDRSNET
         public IDRS_SECTION(CIDRSSection _class)
         {
             // The native side uses an int flag, so true becomes 1 and false becomes 0.
-            bHasVerticalLines = _class.HasVerticalLines == true ? 1 : 0;
+            bHasVerticalLines = _class.HasVerticalLines ? 1 : 0;
             rcCoordinates = _class.Coordinates.ToStruct();
 
             uiColumnCount = _class.ColumnCount;
@@ -124,7 +124,7 @@ namespace IDRSNET
         internal unsafe void Update(IDRS_SECTION _struct)//Convert structure to class
         {
             // Any nonzero native value counts as true.
-            HasVerticalLines = _struct.bHasVerticalLines == 0 ? false : true;
+            HasVerticalLines = _struct.bHasVerticalLines != 0;
             Coordinates = new CIDRSRect(_struct.rcCoordinates);
             ColumnCount = _struct.uiColumnCount;
 
@@ -187,7 +187,7 @@ namespace IDRSNET
         {
             IDRS_SECTION _struct = new IDRS_SECTION();
 
-            _struct.bHasVerticalLines = HasVerticalLines == true ? 1 : 0;
+            _struct.bHasVerticalLines = HasVerticalLines ? 1 : 0;
             _struct.rcCoordinates = Coordinates.ToStruct();
 
             _struct.uiColumnCount = ColumnCount;

@@ -35,7 +35,7 @@ namespace IDRSNET
             strFamilyName = _class.FamilyName;
             strFontName = _class.FontName;
             ui32Attributes = _class.Attributes;
-            bIsAsian = _class.IsAsian == true ? 1 : 0;
+            bIsAsian = _class.IsAsian ? 1 : 0;
             ucFamilyType = _class.FamilyType;
         }
     }
@@ -63,7 +63,7 @@ namespace IDRSNET
             FamilyName = _struct.strFamilyName;
             FontName = _struct.strFontName;
             Attributes = _struct.ui32Attributes;
-            IsAsian = _struct.bIsAsian == 0 ? false : true;
+            IsAsian = _struct.bIsAsian != 0;
             FamilyType = _struct.ucFamilyType;
         }
 
@@ -74,7 +74,7 @@ namespace IDRSNET
                 strFamilyName = FamilyName,
                 strFontName = FontName,
                 ui32Attributes = Attributes,
-                bIsAsian = IsAsian == true ? 1 : 0,
+                bIsAsian = IsAsian ? 1 : 0,
                 ucFamilyType = FamilyType
             };
 
