@@ -74,7 +74,7 @@ namespace IDRSNET
 
             // Reads ParagraphTabulations by index, so the array must hold at least
             // ParagraphTabulationCount items or this throws.
-            for (int i = 0; i < (long)_class.ParagraphTabulationCount; i++)
+            for (int i = 0; i < _class.ParagraphTabulationCount; i++)
             {
                 IntPtr ptrItem = new IntPtr(ptr);
                 // Passing false means no old content at the target is freed first, which fits
@@ -183,7 +183,7 @@ namespace IDRSNET
                 ptr = _struct.xParagraphTabulations.ToInt64();
             }
 
-            for (int i = 0; i < (long)ParagraphTabulationCount; i++)
+            for (int i = 0; i < ParagraphTabulationCount; i++)
             {
                 IntPtr ptrItem = new IntPtr(ptr);
                 Marshal.StructureToPtr(ParagraphTabulations[i].ToStruct(), ptrItem, false);

@@ -52,7 +52,7 @@ namespace IDRSNET
             }
 
             // ColumnsCoordinates must have at least ColumnCount entries.
-            for (int i = 0; i < (long)_class.ColumnCount; i++)
+            for (int i = 0; i < _class.ColumnCount; i++)
             {
                 IntPtr ptrItem = new IntPtr(ptr);
                 Marshal.StructureToPtr<IDRS_RECT>(_class.ColumnsCoordinates[i].ToStruct(), ptrItem, false);
@@ -74,7 +74,7 @@ namespace IDRSNET
                 ptr = xzicZonesWithinColumns.ToInt64();
             }
 
-            for (int i = 0; i < (long)_class.ZonesWithinColumnsCount; i++)
+            for (int i = 0; i < _class.ZonesWithinColumnsCount; i++)
             {
                 IntPtr ptrItem = new IntPtr(ptr);
                 // Each item's ToStruct allocates its own id buffer; the address is stored inside
@@ -208,7 +208,7 @@ namespace IDRSNET
             }
 
             // Indexes ColumnsCoordinates up to ColumnCount, so the two must agree.
-            for (int i = 0; i < (long)ColumnCount; i++)
+            for (int i = 0; i < ColumnCount; i++)
             {
                 IntPtr ptrItem = new IntPtr(ptr);
                 Marshal.StructureToPtr(ColumnsCoordinates[i].ToStruct(), ptrItem, false);
@@ -230,7 +230,7 @@ namespace IDRSNET
                 ptr = _struct.xzicZonesWithinColumns.ToInt64();
             }
 
-            for (int i = 0; i < (long)ZonesWithinColumnsCount; i++)
+            for (int i = 0; i < ZonesWithinColumnsCount; i++)
             {
                 IntPtr ptrItem = new IntPtr(ptr);
                 Marshal.StructureToPtr(ZonesWithinColumns[i].ToStruct(), ptrItem, false);

@@ -21,7 +21,7 @@ namespace IDRSNET
 
         public IDRS_TYPEFACE(IntPtr ptr)
         {
-            if (ptr != (IntPtr)0)
+            if (ptr != IntPtr.Zero)
                 this = Marshal.PtrToStructure<IDRS_TYPEFACE>(ptr);
 
             else
