@@ -37,12 +37,11 @@ namespace IDRSNET
       }
 
       internal IDRS_SKEW_ANGLE ToStruct() {
-         var _struct = new IDRS_SKEW_ANGLE {             dAngle = Angle,
+         return new IDRS_SKEW_ANGLE {
+            dAngle = Angle,
             iX = X,
             iY = Y
-         }
-         ;
-         return _struct;
+         };
       }
 
       public double Angle { get; set; }

@@ -112,7 +112,7 @@ namespace IDRSNET
     
             // The vector goes by reference and is copied back afterward, so any change native code
             // makes to it reaches the caller's object.
-            IDRS_VECTOR vVectorToAdd_idrsValue = new IDRS_VECTOR(vVectorToAdd);;
+            IDRS_VECTOR vVectorToAdd_idrsValue = new IDRS_VECTOR(vVectorToAdd);
             CPolygonVectorBuffer_Add( m_classPointer,ref vVectorToAdd_idrsValue, ref exception);
             if (exception.ErrorCode > 0)
             {
@@ -158,7 +158,7 @@ namespace IDRSNET
         {
             idrs_exception exception = new idrs_exception();
     
-            IDRS_VECTOR vVector_idrsValue = new IDRS_VECTOR(vVector);;
+            IDRS_VECTOR vVector_idrsValue = new IDRS_VECTOR(vVector);
             CPolygonVectorBuffer_GetAt( m_classPointer,uiIndex,ref vVector_idrsValue, ref exception);
             if (exception.ErrorCode > 0)
             {
@@ -227,7 +227,7 @@ namespace IDRSNET
             int returnValue_Find;
             idrs_exception exception = new idrs_exception();
     
-            IDRS_VECTOR v_idrsValue = new IDRS_VECTOR(v);;
+            IDRS_VECTOR v_idrsValue = new IDRS_VECTOR(v);
             returnValue_Find = CPolygonVectorBuffer_Find( m_classPointer,ref v_idrsValue,ref uiIndex, ref exception);
             if (exception.ErrorCode > 0)
             {

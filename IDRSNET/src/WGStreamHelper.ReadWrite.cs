@@ -30,8 +30,7 @@ namespace IDRSNET {
     internal unsafe uint WriteUsingStack(IntPtr pvMem, uint uiToWrite) {
       var _oldOffset = m_objUserStream.Seek(0, SeekOrigin.Current);
       var span = new System.Span<byte>(pvMem.ToPointer(), (int)uiToWrite);
-      var readOnlySpan = (ReadOnlySpan<byte>)span;
-      m_objUserStream.Write(readOnlySpan);
+      m_objUserStream.Write(span);
       return (uint)(m_objUserStream.Seek(0, SeekOrigin.Current) - _oldOffset);
     }
 
