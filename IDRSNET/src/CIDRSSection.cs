@@ -142,8 +142,8 @@ namespace IDRSNET
                 {
                     ptrItem = new IntPtr(_struct.xrcColumnsCoordinates.ToInt64() + (i * (int)lRectSize));
                 }
-                IDRS_RECT _structs = new IDRS_RECT(ptrItem);
-                ColumnsCoordinates[i] = new CIDRSRect(_structs);
+                IDRS_RECT rcColumn = new IDRS_RECT(ptrItem);
+                ColumnsCoordinates[i] = new CIDRSRect(rcColumn);
 
             }
 
@@ -162,8 +162,8 @@ namespace IDRSNET
                 {
                     ptrItem = new IntPtr(_struct.xzicZonesWithinColumns.ToInt64() + (i * (int)lColumnSize));
                 }
-                IDRS_ZONES_IN_COLUMN _structs = new IDRS_ZONES_IN_COLUMN(ptrItem);
-                ZonesWithinColumns[i] = new CIDRSZonesInColumn(_structs);
+                IDRS_ZONES_IN_COLUMN zicColumn = new IDRS_ZONES_IN_COLUMN(ptrItem);
+                ZonesWithinColumns[i] = new CIDRSZonesInColumn(zicColumn);
 
             }
 

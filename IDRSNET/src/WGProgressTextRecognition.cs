@@ -96,11 +96,11 @@ namespace IDRSNET {
     /// </summary>
     internal bool GetAbortFlag() {
       idrs_exception idrs_exception = new idrs_exception();
-      var af = CProgressTextRecognition_GetAbortFlag(m_classPointer, ref idrs_exception);
+      var iAbortFlag = CProgressTextRecognition_GetAbortFlag(m_classPointer, ref idrs_exception);
       if (idrs_exception.ErrorCode > 0) {
         throw new IDRSNET.CIDRSException(idrs_exception);
       }
-      if (af != 0) {
+      if (iAbortFlag != 0) {
         return true;
       }
       return false;

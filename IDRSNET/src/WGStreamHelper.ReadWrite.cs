@@ -28,10 +28,10 @@ namespace IDRSNET {
     /// Seek. For example, a position of 100 before and 612 after reports 512 bytes.
     /// </summary>
     internal unsafe uint WriteUsingStack(IntPtr pvMem, uint uiToWrite) {
-      var _oldOffset = m_objUserStream.Seek(0, SeekOrigin.Current);
+      var oldOffset = m_objUserStream.Seek(0, SeekOrigin.Current);
       var span = new System.Span<byte>(pvMem.ToPointer(), (int)uiToWrite);
       m_objUserStream.Write(span);
-      return (uint)(m_objUserStream.Seek(0, SeekOrigin.Current) - _oldOffset);
+      return (uint)(m_objUserStream.Seek(0, SeekOrigin.Current) - oldOffset);
     }
 
     internal uint Write(IntPtr pvMem, uint uiToWrite) {

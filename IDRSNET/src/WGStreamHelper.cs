@@ -68,13 +68,13 @@ namespace IDRSNET
 			// A managed buffer is filled first and then copied out; only the bytes actually read
 			// are copied, so a short read leaves the rest of the native buffer untouched.
 			byte[] buffer = new byte[uiToRead];
-			uint num = (uint)m_objUserStream.Read(buffer, 0, (int)uiToRead);
+			uint bytesRead = (uint)m_objUserStream.Read(buffer, 0, (int)uiToRead);
 			// With a zero pointer the bytes are still consumed from the stream but are dropped.
 			if (pvMem != System.IntPtr.Zero)
 			{
-				System.Runtime.InteropServices.Marshal.Copy(buffer, 0, pvMem, (int)num);
+				System.Runtime.InteropServices.Marshal.Copy(buffer, 0, pvMem, (int)bytesRead);
 			}
-			return num;
+			return bytesRead;
 		}
 
 		internal uint WriteUsingHeap(IntPtr pvMem, uint uiToWrite)
@@ -82,34 +82,34 @@ namespace IDRSNET
 			// The written count is measured as the change in stream position, so the stream must
 			// support seeking.
 			long position = m_objUserStream.Seek(0L, System.IO.SeekOrigin.Current);
-			byte[] array = new byte[uiToWrite];
+			byte[] buffer = new byte[uiToWrite];
 			// With a zero pointer a block of zero bytes of the requested length is written.
 			if (pvMem != System.IntPtr.Zero)
 			{
-				System.Runtime.InteropServices.Marshal.Copy(pvMem, array, 0, (int)uiToWrite);
+				System.Runtime.InteropServices.Marshal.Copy(pvMem, buffer, 0, (int)uiToWrite);
 			}
-			m_objUserStream.Write(array, 0, (int)uiToWrite);
+			m_objUserStream.Write(buffer, 0, (int)uiToWrite);
 			return (uint)(m_objUserStream.Seek(0L, System.IO.SeekOrigin.Current) - position);
 		}
 
 		internal ulong Seek(long iOffset, IDRS_SEEK_POSITION spFrom)
 		{
-			long num = 0L;
+			long newPosition = 0L;
 			switch (spFrom)
 			{
 			case IDRS_SEEK_POSITION.IDRS_SEEK_POSITION_CURRENT:
-				num = m_objUserStream.Seek(iOffset, System.IO.SeekOrigin.Current);
+				newPosition = m_objUserStream.Seek(iOffset, System.IO.SeekOrigin.Current);
 				break;
 			case IDRS_SEEK_POSITION.IDRS_SEEK_POSITION_END:
-				num = m_objUserStream.Seek(iOffset, System.IO.SeekOrigin.End);
+				newPosition = m_objUserStream.Seek(iOffset, System.IO.SeekOrigin.End);
 				break;
 			case IDRS_SEEK_POSITION.IDRS_SEEK_POSITION_BEGIN:
 			// An unknown origin is treated as seeking from the beginning.
 			default:
-				num = m_objUserStream.Seek(iOffset, System.IO.SeekOrigin.Begin);
+				newPosition = m_objUserStream.Seek(iOffset, System.IO.SeekOrigin.Begin);
 				break;
 			}
-			return (ulong)num;
+			return (ulong)newPosition;
 		}
 
 		/// <summary>

@@ -140,20 +140,20 @@ namespace IDRSNET
 		internal CUnicodeString Clone()
 		{
 			idrs_exception pargException = default(idrs_exception);
-			IntPtr intPtr = CUnicodeString_Clone(m_classPointer, ref pargException);
+			IntPtr ptrClone = CUnicodeString_Clone(m_classPointer, ref pargException);
 			if (pargException.ErrorCode > 0)
 			{
 				throw new CIDRSException(pargException);
 			}
 			// The clone is owned by the new wrapper; a native null object is disposed at once and
 			// null is returned.
-			CUnicodeString cUnicodeString = new CUnicodeString(intPtr, isFromCreate: true);
-			if (IsNullObject(intPtr) == 1)
+			CUnicodeString objClone = new CUnicodeString(ptrClone, isFromCreate: true);
+			if (IsNullObject(ptrClone) == 1)
 			{
-				cUnicodeString.Dispose();
+				objClone.Dispose();
 				return null;
 			}
-			return cUnicodeString;
+			return objClone;
 		}
 
 		internal uint GetLength()
@@ -223,14 +223,14 @@ namespace IDRSNET
 		internal bool Find(char cCharToFind, ref uint ruiIndex)
 		{
 			idrs_exception pargException = default(idrs_exception);
-			int num = CUnicodeString_Find(m_classPointer, cCharToFind, ref ruiIndex, ref pargException);
+			int iFound = CUnicodeString_Find(m_classPointer, cCharToFind, ref ruiIndex, ref pargException);
 			if (pargException.ErrorCode > 0)
 			{
 				throw new CIDRSException(pargException);
 			}
 			// Any nonzero native result counts as found, and ruiIndex holds the position the
 			// native side wrote.
-			if (num != 0)
+			if (iFound != 0)
 			{
 				return true;
 			}
@@ -240,12 +240,12 @@ namespace IDRSNET
 		internal bool Find2(char wCharToFind, ref uint ruiIndex)
 		{
 			idrs_exception pargException = default(idrs_exception);
-			int num = CUnicodeString_Find2(m_classPointer, wCharToFind, ref ruiIndex, ref pargException);
+			int iFound = CUnicodeString_Find2(m_classPointer, wCharToFind, ref ruiIndex, ref pargException);
 			if (pargException.ErrorCode > 0)
 			{
 				throw new CIDRSException(pargException);
 			}
-			if (num != 0)
+			if (iFound != 0)
 			{
 				return true;
 			}
