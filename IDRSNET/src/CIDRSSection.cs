@@ -31,7 +31,7 @@ namespace IDRSNET
         public IDRS_SECTION(CIDRSSection _class)
         {
             // The native side uses an int flag, so true becomes 1 and false becomes 0.
-            bHasVerticalLines = _class.HasVerticalLines == true ? 1 : 0;
+            bHasVerticalLines = _class.HasVerticalLines ? 1 : 0;
             rcCoordinates = _class.Coordinates.ToStruct();
 
             uiColumnCount = _class.ColumnCount;
@@ -52,7 +52,7 @@ namespace IDRSNET
             }
 
             // ColumnsCoordinates must have at least ColumnCount entries.
-            for (int i = 0; i < (long)_class.ColumnCount; i++)
+            for (int i = 0; i < _class.ColumnCount; i++)
             {
                 IntPtr ptrItem = new IntPtr(ptr);
                 Marshal.StructureToPtr<IDRS_RECT>(_class.ColumnsCoordinates[i].ToStruct(), ptrItem, false);
@@ -74,7 +74,7 @@ namespace IDRSNET
                 ptr = xzicZonesWithinColumns.ToInt64();
             }
 
-            for (int i = 0; i < (long)_class.ZonesWithinColumnsCount; i++)
+            for (int i = 0; i < _class.ZonesWithinColumnsCount; i++)
             {
                 IntPtr ptrItem = new IntPtr(ptr);
                 // Each item's ToStruct allocates its own id buffer; the address is stored inside
@@ -124,7 +124,7 @@ namespace IDRSNET
         internal unsafe void Update(IDRS_SECTION _struct)//Convert structure to class
         {
             // Any nonzero native value counts as true.
-            HasVerticalLines = _struct.bHasVerticalLines == 0 ? false : true;
+            HasVerticalLines = _struct.bHasVerticalLines != 0;
             Coordinates = new CIDRSRect(_struct.rcCoordinates);
             ColumnCount = _struct.uiColumnCount;
 
@@ -142,8 +142,8 @@ namespace IDRSNET
                 {
                     ptrItem = new IntPtr(_struct.xrcColumnsCoordinates.ToInt64() + (i * (int)lRectSize));
                 }
-                IDRS_RECT _structs = new IDRS_RECT(ptrItem);
-                ColumnsCoordinates[i] = new CIDRSRect(_structs);
+                IDRS_RECT rcColumn = new IDRS_RECT(ptrItem);
+                ColumnsCoordinates[i] = new CIDRSRect(rcColumn);
 
             }
 
@@ -162,8 +162,8 @@ namespace IDRSNET
                 {
                     ptrItem = new IntPtr(_struct.xzicZonesWithinColumns.ToInt64() + (i * (int)lColumnSize));
                 }
-                IDRS_ZONES_IN_COLUMN _structs = new IDRS_ZONES_IN_COLUMN(ptrItem);
-                ZonesWithinColumns[i] = new CIDRSZonesInColumn(_structs);
+                IDRS_ZONES_IN_COLUMN zicColumn = new IDRS_ZONES_IN_COLUMN(ptrItem);
+                ZonesWithinColumns[i] = new CIDRSZonesInColumn(zicColumn);
 
             }
 
@@ -187,7 +187,7 @@ namespace IDRSNET
         {
             IDRS_SECTION _struct = new IDRS_SECTION();
 
-            _struct.bHasVerticalLines = HasVerticalLines == true ? 1 : 0;
+            _struct.bHasVerticalLines = HasVerticalLines ? 1 : 0;
             _struct.rcCoordinates = Coordinates.ToStruct();
 
             _struct.uiColumnCount = ColumnCount;
@@ -208,7 +208,7 @@ namespace IDRSNET
             }
 
             // Indexes ColumnsCoordinates up to ColumnCount, so the two must agree.
-            for (int i = 0; i < (long)ColumnCount; i++)
+            for (int i = 0; i < ColumnCount; i++)
             {
                 IntPtr ptrItem = new IntPtr(ptr);
                 Marshal.StructureToPtr(ColumnsCoordinates[i].ToStruct(), ptrItem, false);
@@ -230,7 +230,7 @@ namespace IDRSNET
                 ptr = _struct.xzicZonesWithinColumns.ToInt64();
             }
 
-            for (int i = 0; i < (long)ZonesWithinColumnsCount; i++)
+            for (int i = 0; i < ZonesWithinColumnsCount; i++)
             {
                 IntPtr ptrItem = new IntPtr(ptr);
                 Marshal.StructureToPtr(ZonesWithinColumns[i].ToStruct(), ptrItem, false);
