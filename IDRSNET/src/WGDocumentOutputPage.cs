@@ -129,7 +129,7 @@ namespace IDRSNET
       }
     }
 
-    new internal IntPtr GetPointer()
+    internal IntPtr GetPointer()
     {
       return m_classPointer;
     }
@@ -138,7 +138,7 @@ namespace IDRSNET
     /// Adopting an outside pointer drops ownership, so a pointer created earlier by this object is
     /// no longer freed by Destroy.
     /// </summary>
-    new internal void SetPointer(IntPtr ptr)
+    internal void SetPointer(IntPtr ptr)
     {
       m_classPointer = ptr;
       m_isClassPointerFromCreate = false;

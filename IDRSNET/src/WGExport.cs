@@ -188,7 +188,7 @@ namespace IDRSNET
         {
             idrs_exception ex = new idrs_exception();
             // Native code takes the flag as an int, 1 or 0.
-            CExport_SetAppendMode(m_classPointer, argAppend == true ? 1 : 0, ref ex);
+            CExport_SetAppendMode(m_classPointer, argAppend ? 1 : 0, ref ex);
             if (ex.ErrorCode > 0)
             {
                 throw new CIDRSException(ex);

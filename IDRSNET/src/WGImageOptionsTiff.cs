@@ -111,7 +111,7 @@ namespace IDRSNET
             objIDRSException = new idrs_exception();
 
             m_isClassPointerFromCreate = false;
-            m_classPointer = CImageOptionsTiff_Create2(ifImageFormatTiff, bAppendToExistingFile == true ? 1 : 0, ref objIDRSException);
+            m_classPointer = CImageOptionsTiff_Create2(ifImageFormatTiff, bAppendToExistingFile ? 1 : 0, ref objIDRSException);
             if (objIDRSException.ErrorCode > 0)
             {
                 throw new CIDRSException(objIDRSException);
@@ -259,7 +259,7 @@ namespace IDRSNET
             idrs_exception objIDRSException;
             objIDRSException = new idrs_exception();
 
-            CImageOptionsTiff_SetAppendToExistingFile(m_classPointer, bValue == true ? 1 : 0, ref objIDRSException);
+            CImageOptionsTiff_SetAppendToExistingFile(m_classPointer, bValue ? 1 : 0, ref objIDRSException);
             if (objIDRSException.ErrorCode > 0)
             {
                 throw new CIDRSException(objIDRSException);
@@ -293,7 +293,7 @@ namespace IDRSNET
             idrs_exception objIDRSException;
             objIDRSException = new idrs_exception();
 
-            CImageOptionsTiff_SetWriteTiffHeader(m_classPointer, bValue == true ? 1 : 0, ref objIDRSException);
+            CImageOptionsTiff_SetWriteTiffHeader(m_classPointer, bValue ? 1 : 0, ref objIDRSException);
             if (objIDRSException.ErrorCode > 0)
             {
                 throw new CIDRSException(objIDRSException);

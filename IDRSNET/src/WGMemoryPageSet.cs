@@ -36,13 +36,13 @@ namespace IDRSNET
 
 		internal System.IntPtr Create()
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			this.m_isClassPointerFromCreate = false;
-			this.m_classPointer = CMemoryPageSet_Create(ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			this.m_classPointer = CMemoryPageSet_Create(ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			this.m_isClassPointerFromCreate = true;
 			return this.m_classPointer;
@@ -53,13 +53,13 @@ namespace IDRSNET
 		/// </summary>
 		internal System.IntPtr Create(IDRSNET.CPage argPage)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
+			idrs_exception ex;
+			ex = new idrs_exception();
 			this.m_isClassPointerFromCreate = false;
-			this.m_classPointer = CMemoryPageSet_Create2(argPage.GetPointer(), ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			this.m_classPointer = CMemoryPageSet_Create2(argPage.GetPointer(), ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			this.m_isClassPointerFromCreate = true;
 			return this.m_classPointer;
@@ -77,12 +77,12 @@ namespace IDRSNET
 			{
 				return;
 			}
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			CMemoryPageSet_Destroy(m_classPointer, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			CMemoryPageSet_Destroy(m_classPointer, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			m_classPointer = System.IntPtr.Zero;
 		}
@@ -103,15 +103,15 @@ namespace IDRSNET
 
 		internal uint GetPageCount()
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			uint func_ret;
-			func_ret = CMemoryPageSet_GetPageCount(m_classPointer, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			uint uiPageCount;
+			uiPageCount = CMemoryPageSet_GetPageCount(m_classPointer, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
-			return func_ret;
+			return uiPageCount;
 		}
 
 		/// <summary>
@@ -120,15 +120,15 @@ namespace IDRSNET
 		/// </summary>
 		internal uint Seek(int iOffset, IDRS_SEEK_POSITION spSeekPosition)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			uint func_ret;
-			func_ret = CMemoryPageSet_Seek(m_classPointer, iOffset, spSeekPosition, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			uint uiResult;
+			uiResult = CMemoryPageSet_Seek(m_classPointer, iOffset, spSeekPosition, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
-			return func_ret;
+			return uiResult;
 		}
 
 		/// <summary>
@@ -136,28 +136,28 @@ namespace IDRSNET
 		/// </summary>
 		internal void Add(IDRSNET.CPage argPage)
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			CMemoryPageSet_Add(m_classPointer, argPage.GetPointer(), ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			CMemoryPageSet_Add(m_classPointer, argPage.GetPointer(), ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 		}
 
 		internal IDRSNET.CDocumentOutputPage GetNextPage()
 		{
-			idrs_exception idrs_exception;
-			idrs_exception = new idrs_exception();
-			System.IntPtr func_ret;
-			func_ret = CMemoryPageSet_GetNextPage(m_classPointer, ref (idrs_exception));
-			if (idrs_exception.ErrorCode > 0)
+			idrs_exception ex;
+			ex = new idrs_exception();
+			System.IntPtr ptrPage;
+			ptrPage = CMemoryPageSet_GetNextPage(m_classPointer, ref ex);
+			if (ex.ErrorCode > 0)
 			{
-				throw new CIDRSException(idrs_exception);
+				throw new CIDRSException(ex);
 			}
 			// The returned page wrapper is marked as owning its pointer, so each page obtained
 			// here must be destroyed by its caller.
-			return func_ret == System.IntPtr.Zero ? null : new IDRSNET.CDocumentOutputPage(func_ret, true);
+			return ptrPage == System.IntPtr.Zero ? null : new IDRSNET.CDocumentOutputPage(ptrPage, true);
 		}
 	}
 }

@@ -48,7 +48,7 @@ namespace IDRSNET
                                                              ref idrs_exception pargException);
 
         /// <summary>
-        /// Addsa page to the PageSet
+        /// Adds a page to the PageSet
         /// </summary>
         /// <param name="argCPersistentPageSet">A CPersistentPageSet object address obtained by calling Create()</param>
         /// <param name="strXmlPath">String containing the path of the XML file holding the page's extracted data</param>
@@ -61,7 +61,7 @@ namespace IDRSNET
                                                             ref idrs_exception pargException);
 
         /// <summary>
-        /// Addsa page to the PageSet (TCHAR Version)
+        /// Adds a page to the PageSet (TCHAR Version)
         /// </summary>
         [DllImport("idrsc16.dll", EntryPoint = "CPersistentPageSet_Add", CallingConvention = CallingConvention.Cdecl)]
         private static extern void CPersistentPageSet_Add_W(IntPtr argCPersistentPageSet,
@@ -206,7 +206,7 @@ namespace IDRSNET
         }
 
         /// <summary>
-        /// Addsa page to the PageSet
+        /// Adds a page to the PageSet
         /// </summary>
         /// <param name="strXmlPath">String containing the path of the XML file holding the page's extracted data</param>
         /// <param name="strImagePath">String containing the path of the file holding the page's image</param>
