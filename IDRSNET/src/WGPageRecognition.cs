@@ -116,15 +116,15 @@ namespace IDRSNET
         ///
         internal IntPtr Create(CIDRS argIdrs)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             // Ownership is dropped before the native call so a failed create does not leave this
             // wrapper marked as owning whatever pointer the call returned. Destroy then skips it.
             m_isClassPointerFromCreate = false;
-                m_classPointer = CPageRecognition_Create(argIdrs.GetPointer(), ref ex);
-            if (ex.ErrorCode > 0)
+                m_classPointer = CPageRecognition_Create(argIdrs.GetPointer(), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // Ownership is set only once the native call has succeeded. This is the flag that lets
             // Destroy release the block.
@@ -149,18 +149,18 @@ namespace IDRSNET
         ///
         internal IntPtr Create(CIDRS argIdrs, CBaseContext argBaseContext)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             // Same ownership order as the other Create: cleared before the call and set only after
             // success, so a failure never leaves an owned pointer behind.
             m_isClassPointerFromCreate = false;
                 // Both the IDRS object and the context must already be wrapped around valid native
                 // pointers. A null argument fails here with a NullReferenceException before the
                 // native code is reached.
-                m_classPointer = CPageRecognition_Create2(argIdrs.GetPointer(), argBaseContext.GetPointer(), ref ex);
-            if (ex.ErrorCode > 0)
+                m_classPointer = CPageRecognition_Create2(argIdrs.GetPointer(), argBaseContext.GetPointer(), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             m_isClassPointerFromCreate = true;
             return m_classPointer;
@@ -190,12 +190,12 @@ namespace IDRSNET
             {
                 return;
             }
-            idrs_exception ex;
-            ex = new idrs_exception();
-                CPageRecognition_Destroy(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
+                CPageRecognition_Destroy(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The pointer is cleared only after the native destroy succeeds, so a second Destroy
             // call returns early instead of releasing the same block twice. If the native call
@@ -245,14 +245,14 @@ namespace IDRSNET
         ///
         internal void SetContext(CBaseContext argBaseContext)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 // The context must be a wrapper around a valid native pointer. A null argument
                 // fails before the native call.
-                CPageRecognition_SetContext(m_classPointer, argBaseContext.GetPointer(), ref ex);
-            if (ex.ErrorCode > 0)
+                CPageRecognition_SetContext(m_classPointer, argBaseContext.GetPointer(), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
         }
         /// <summary>SetBinarizationOptions
@@ -268,14 +268,14 @@ namespace IDRSNET
         ///
         internal void SetBinarizationOptions(CBinarizeOptions argBinarizationOptions)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 // A null options argument fails with a NullReferenceException before reaching the
                 // engine.
-                CPageRecognition_SetBinarizationOptions(m_classPointer, argBinarizationOptions.GetPointer(), ref ex);
-            if (ex.ErrorCode > 0)
+                CPageRecognition_SetBinarizationOptions(m_classPointer, argBinarizationOptions.GetPointer(), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
         }
         /// <summary>GetBinarizationOptions
@@ -288,13 +288,13 @@ namespace IDRSNET
         ///
         internal CBinarizeOptions GetBinarizationOptions()
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             IntPtr returnRetVal;
-                returnRetVal = CPageRecognition_GetBinarizationOptions(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+                returnRetVal = CPageRecognition_GetBinarizationOptions(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The returned native pointer is wrapped in a new managed object on every call. The
             // true argument is passed to the CBinarizeOptions constructor as shown, and no
@@ -317,13 +317,13 @@ namespace IDRSNET
         ///
         internal void SetOrientationDetection(bool bDetectOrientation, bool bRotatePage)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 // Both flags are sent as ints, 1 or 0.
-                CPageRecognition_SetOrientationDetection(m_classPointer, bDetectOrientation ? (1):(0), bRotatePage ? (1):(0), ref ex);
-            if (ex.ErrorCode > 0)
+                CPageRecognition_SetOrientationDetection(m_classPointer, bDetectOrientation ? (1):(0), bRotatePage ? (1):(0), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
         }
         /// <summary>GetOrientationDetection
@@ -342,18 +342,18 @@ namespace IDRSNET
         ///
         internal void GetOrientationDetection(ref bool bDetectOrientation, ref bool bRotatePage)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             // The current values of the ref arguments are passed in as 1 or 0. The native call
             // overwrites them with the stored settings.
             Int32 iDetectOrientation;
             iDetectOrientation = bDetectOrientation ? (1):(0);
             Int32 iRotatePage;
             iRotatePage = bRotatePage ? (1):(0);
-                CPageRecognition_GetOrientationDetection(m_classPointer, ref iDetectOrientation, ref iRotatePage, ref ex);
-            if (ex.ErrorCode > 0)
+                CPageRecognition_GetOrientationDetection(m_classPointer, ref iDetectOrientation, ref iRotatePage, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // Any non-zero value from the engine reads as true, not only 1.
             bDetectOrientation = iDetectOrientation != 0;
@@ -378,8 +378,8 @@ namespace IDRSNET
         ///
         internal uint AnalyzeLayout(CPage argPage, IDRS_ENGINE eEngine, CIDRSRect pRectangle)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             IDRS_RECT stRectangle;
             stRectangle = new IDRS_RECT();
             IntPtr ptrRectangle;
@@ -394,10 +394,10 @@ namespace IDRSNET
                 Marshal.StructureToPtr(stRectangle, ptrRectangle, fDeleteOld: true);
             }
             uint returnRetVal;
-                returnRetVal = CPageRecognition_AnalyzeLayout(m_classPointer, argPage.GetPointer(), eEngine, ptrRectangle, ref ex);
+                returnRetVal = CPageRecognition_AnalyzeLayout(m_classPointer, argPage.GetPointer(), eEngine, ptrRectangle, ref idrs_exception);
             // Only a positive error code counts as a failure. Zero and negative codes fall through
             // as success.
-            if (ex.ErrorCode > 0)
+            if (idrs_exception.ErrorCode > 0)
             {
                 // On failure the unmanaged copy is freed before the throw so it does not outlive
                 // the call. The caller's rectangle is then left unchanged.
@@ -405,7 +405,7 @@ namespace IDRSNET
                 {
                     Marshal.FreeHGlobal(ptrRectangle);
                 }
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // On success the possibly changed rectangle is read back from unmanaged memory before
             // the block is freed, and is then copied into the caller's object. The read must come
@@ -439,8 +439,8 @@ namespace IDRSNET
         ///
         internal CTextdetectionresults AnalyzeLayoutEx(CPage argPage, IDRS_ENGINE eEngine, CIDRSRect pRectangle)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             IDRS_RECT stRectangle;
             stRectangle = new IDRS_RECT();
             IntPtr ptrRectangle;
@@ -454,16 +454,16 @@ namespace IDRSNET
                 Marshal.StructureToPtr(stRectangle, ptrRectangle, fDeleteOld: true);
             }
             TextDetectionResults returnRetVal;
-                returnRetVal = CPageRecognition_AnalyzeLayoutEx(m_classPointer, argPage.GetPointer(), eEngine, ptrRectangle, ref ex);
+                returnRetVal = CPageRecognition_AnalyzeLayoutEx(m_classPointer, argPage.GetPointer(), eEngine, ptrRectangle, ref idrs_exception);
             // On a native error the temporary rectangle block is freed and the caller's rectangle
             // is not updated.
-            if (ex.ErrorCode > 0)
+            if (idrs_exception.ErrorCode > 0)
             {
                 if (pRectangle != null)
                 {
                     Marshal.FreeHGlobal(ptrRectangle);
                 }
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The engine's version of the rectangle is copied back into the caller's object, and
             // the block is freed only after it has been read.
@@ -499,14 +499,14 @@ namespace IDRSNET
         ///
         internal void RecognizeZones(CPage argPage, uint uiFirstZoneIndex, uint uiZoneCount, bool bReadTextFormat)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 // The bool is sent as an int, 1 or 0. The first index and the count are passed
                 // through unchanged, with no range check on this side.
-                CPageRecognition_RecognizeZones(m_classPointer, argPage.GetPointer(), uiFirstZoneIndex, uiZoneCount, bReadTextFormat ? (1):(0), ref ex);
-            if (ex.ErrorCode > 0)
+                CPageRecognition_RecognizeZones(m_classPointer, argPage.GetPointer(), uiFirstZoneIndex, uiZoneCount, bReadTextFormat ? (1):(0), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
         }
         /// <summary>RecognizePage
@@ -530,8 +530,8 @@ namespace IDRSNET
         ///
         internal uint RecognizePage(CPage argPage, IDRS_ENGINE engine, CIDRSRect pRectangle, bool bReadTextFormat)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             IDRS_RECT stRectangle;
             stRectangle = new IDRS_RECT();
             IntPtr ptrRectangle;
@@ -547,8 +547,8 @@ namespace IDRSNET
             }
             uint returnRetVal;
                 // The managed bool is sent as 1 or 0 because the native side takes an int.
-                returnRetVal = CPageRecognition_RecognizePage(m_classPointer, argPage.GetPointer(), engine, ptrRectangle, bReadTextFormat ? (1):(0), ref ex);
-            if (ex.ErrorCode > 0)
+                returnRetVal = CPageRecognition_RecognizePage(m_classPointer, argPage.GetPointer(), engine, ptrRectangle, bReadTextFormat ? (1):(0), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
                 // The temporary block is released before the exception leaves, and the caller's
                 // rectangle keeps its original values.
@@ -556,7 +556,7 @@ namespace IDRSNET
                 {
                     Marshal.FreeHGlobal(ptrRectangle);
                 }
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The rectangle the engine may have changed is read back and copied into the caller's
             // object before the block is freed.
@@ -590,8 +590,8 @@ namespace IDRSNET
         ///
         internal CTextdetectionresults RecognizePageEx(CPage argPage, IDRS_ENGINE engine, CIDRSRect pRectangle, bool bReadTextFormat)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             IDRS_RECT stRectangle;
             stRectangle = new IDRS_RECT();
             IntPtr ptrRectangle;
@@ -605,15 +605,15 @@ namespace IDRSNET
                 Marshal.StructureToPtr(stRectangle, ptrRectangle, fDeleteOld: true);
             }
             TextDetectionResults returnRetVal;
-                returnRetVal = CPageRecognition_RecognizePageEx(m_classPointer, argPage.GetPointer(), engine, ptrRectangle, bReadTextFormat ? (1):(0), ref ex);
+                returnRetVal = CPageRecognition_RecognizePageEx(m_classPointer, argPage.GetPointer(), engine, ptrRectangle, bReadTextFormat ? (1):(0), ref idrs_exception);
             // On failure the block is freed and nothing is copied back to the caller.
-            if (ex.ErrorCode > 0)
+            if (idrs_exception.ErrorCode > 0)
             {
                 if (pRectangle != null)
                 {
                     Marshal.FreeHGlobal(ptrRectangle);
                 }
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The engine's rectangle is read from unmanaged memory first and freed afterwards,
             // then copied into the caller's object.
@@ -641,12 +641,12 @@ namespace IDRSNET
             // The progress interface is wrapped in a helper whose pointer is handed to the native
             // engine.
             WGProgressHelper progressHelper = new WGProgressHelper(argProgress);
-            idrs_exception ex;
-            ex = new idrs_exception();
-                CPageRecognition_SetProgressCallback(m_classPointer, progressHelper.GetPointer(), ref ex);
-            if (ex.ErrorCode > 0)
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
+                CPageRecognition_SetProgressCallback(m_classPointer, progressHelper.GetPointer(), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The helper is kept reachable until the native call has returned, so the collector
             // cannot reclaim it while its pointer is still in use during the call.
@@ -662,12 +662,12 @@ namespace IDRSNET
         ///
         internal void ResetProgressCallback()
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
-                CPageRecognition_ResetProgressCallback(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
+                CPageRecognition_ResetProgressCallback(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
         }
         /// <summary>SetWorkerThreadCount
@@ -684,14 +684,14 @@ namespace IDRSNET
         ///
         internal void SetWorkerThreadCount(uint uiThreadCount)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 // The count is passed through unchanged. Any limits are applied by the engine, and
                 // a rejected value surfaces as a positive error code.
-                CPageRecognition_SetWorkerThreadCount(m_classPointer, uiThreadCount, ref ex);
-            if (ex.ErrorCode > 0)
+                CPageRecognition_SetWorkerThreadCount(m_classPointer, uiThreadCount, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
         }
         /// <summary>GetWorkerThreadCount
@@ -706,14 +706,14 @@ namespace IDRSNET
         ///
         internal uint GetWorkerThreadCount()
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             uint returnRetVal;
                 // The value is returned exactly as the engine reports it.
-                returnRetVal = CPageRecognition_GetWorkerThreadCount(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+                returnRetVal = CPageRecognition_GetWorkerThreadCount(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             return returnRetVal;
         }
@@ -732,12 +732,12 @@ namespace IDRSNET
         {
             // The decision object is wrapped in a helper so the engine receives a native pointer.
             WGAdvancedDecisionHelper advancedDecisionHelper = new WGAdvancedDecisionHelper(pobjAdvancedDecision);
-            idrs_exception ex;
-            ex = new idrs_exception();
-                CPageRecognition_SetAdvancedDecision(m_classPointer, advancedDecisionHelper.GetPointer(), ref ex);
-            if (ex.ErrorCode > 0)
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
+                CPageRecognition_SetAdvancedDecision(m_classPointer, advancedDecisionHelper.GetPointer(), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The helper is kept alive until after the native call, so its pointer stays valid for
             // the length of that call.
@@ -755,13 +755,13 @@ namespace IDRSNET
         ///
         internal void SetLanguageDetection(bool bAutoLanguage)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 // Sent to the engine as 1 or 0.
-                CPageRecognition_SetLanguageDetection(m_classPointer, bAutoLanguage ? (1):(0), ref ex);
-            if (ex.ErrorCode > 0)
+                CPageRecognition_SetLanguageDetection(m_classPointer, bAutoLanguage ? (1):(0), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
         }
         /// <summary>GetLanguageDetection
@@ -774,13 +774,13 @@ namespace IDRSNET
         ///
         internal bool GetLanguageDetection()
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             int returnRetVal;
-                returnRetVal = CPageRecognition_GetLanguageDetection(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+                returnRetVal = CPageRecognition_GetLanguageDetection(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // Any non-zero value counts as enabled, not only 1.
             if (returnRetVal != 0)
@@ -802,13 +802,13 @@ namespace IDRSNET
         ///
         internal void SetDeskewOptions(CDeskewOptions argDeskewOptions)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 // A null options argument fails here before the engine is called.
-                CPageRecognition_SetDeskewOptions(m_classPointer, argDeskewOptions.GetPointer(), ref ex);
-            if (ex.ErrorCode > 0)
+                CPageRecognition_SetDeskewOptions(m_classPointer, argDeskewOptions.GetPointer(), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
         }
         /// <summary>GetDeskewOptions
@@ -821,13 +821,13 @@ namespace IDRSNET
         ///
         internal CDeskewOptions GetDeskewOptions()
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             IntPtr returnRetVal;
-                returnRetVal = CPageRecognition_GetDeskewOptions(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+                returnRetVal = CPageRecognition_GetDeskewOptions(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // A new managed wrapper is made around the returned pointer on every call, with the
             // same true argument as GetBinarizationOptions.
@@ -907,15 +907,15 @@ namespace IDRSNET
         ///
         internal IntPtr Create()
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             m_isClassPointerFromCreate = false;
             // Creation takes no arguments apart from the error struct.
-            m_classPointer = CPageSection2_Create(ref ex);
+            m_classPointer = CPageSection2_Create(ref idrs_exception);
             // A positive error code throws, and ownership stays false.
-            if (ex.ErrorCode > 0)
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // From here on, Destroy will release this native section.
             m_isClassPointerFromCreate = true;
@@ -943,12 +943,12 @@ namespace IDRSNET
             {
                 return;
             }
-            idrs_exception ex;
-            ex = new idrs_exception();
-                CPageSection2_Destroy(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
+                CPageSection2_Destroy(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // Cleared after a successful destroy so a repeat call does nothing.
             m_classPointer = IntPtr.Zero;
@@ -991,15 +991,15 @@ namespace IDRSNET
         ///
         internal CIDRSRect GetBoundingBox()
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 IDRS_RECT returnRetVal;
                 // The rectangle comes back by value, and a new CIDRSRect is built from it on each
                 // call.
-                returnRetVal = CPageSection2_GetBoundingBox(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+                returnRetVal = CPageSection2_GetBoundingBox(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             return new CIDRSRect(returnRetVal);
         }
@@ -1015,16 +1015,16 @@ namespace IDRSNET
         ///
         internal void SetBoundingBox(CIDRSRect rcBoundingBox)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             IDRS_RECT stBoundingBox;
             // The rectangle is converted to the native struct and passed by ref, so the engine can
             // change it during the call.
             stBoundingBox = new IDRS_RECT(rcBoundingBox);
-                CPageSection2_SetBoundingBox(m_classPointer, ref stBoundingBox, ref ex);
-            if (ex.ErrorCode > 0)
+                CPageSection2_SetBoundingBox(m_classPointer, ref stBoundingBox, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // Whatever the engine left in the struct is copied back into the caller's rectangle,
             // and only after the call succeeded.
@@ -1041,13 +1041,13 @@ namespace IDRSNET
         ///
         internal CIDRSObjArray<CPageColumn> GetColumns()
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 IntPtr returnRetVal;
-                returnRetVal = CPageSection2_GetColumns(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+                returnRetVal = CPageSection2_GetColumns(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The first call creates the cached column array straight from the native pointer.
             if (m_objarrCPageColumn == null)
@@ -1077,13 +1077,13 @@ namespace IDRSNET
         ///
         internal CIDRSObjArray<CPageZone> GetZones()
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 IntPtr returnRetVal;
-                returnRetVal = CPageSection2_GetZones(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+                returnRetVal = CPageSection2_GetZones(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The first call creates the cached zone array from the native pointer.
             if (m_objarrCPageZone == null)
@@ -1112,14 +1112,14 @@ namespace IDRSNET
         ///
         internal void SetColumns(CIDRSObjArray<CPageColumn> xColumns)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 // The array must already wrap a native pointer. A null argument fails here before
                 // the native code is called.
-                CPageSection2_SetColumns(m_classPointer, xColumns.GetPointer(), ref ex);
-            if (ex.ErrorCode > 0)
+                CPageSection2_SetColumns(m_classPointer, xColumns.GetPointer(), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The cache takes the caller's array only after the native call has succeeded. A
             // failed set keeps the previous cache, so GetColumns stays in step with the engine.
@@ -1138,14 +1138,14 @@ namespace IDRSNET
         ///
         internal void SetZones(CIDRSObjArray<CPageZone> xZones)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 // A null array fails here with a NullReferenceException before the native code is
                 // reached.
-                CPageSection2_SetZones(m_classPointer, xZones.GetPointer(), ref ex);
-            if (ex.ErrorCode > 0)
+                CPageSection2_SetZones(m_classPointer, xZones.GetPointer(), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // The cached zones change only after native success. The next GetZones compares
             // against this instance and returns it again if the engine's contents match.
@@ -1161,13 +1161,13 @@ namespace IDRSNET
         ///
         internal bool HasLineBetweenColumns()
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
             int returnRetVal;
-                returnRetVal = CPageSection2_HasLineBetweenColumns(m_classPointer, ref ex);
-            if (ex.ErrorCode > 0)
+                returnRetVal = CPageSection2_HasLineBetweenColumns(m_classPointer, ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
             // Any non-zero native value counts as true.
             if (returnRetVal != 0)
@@ -1188,13 +1188,13 @@ namespace IDRSNET
         ///
         internal void SetHasLineBetweenColumns(bool bValue)
         {
-            idrs_exception ex;
-            ex = new idrs_exception();
+            idrs_exception idrs_exception;
+            idrs_exception = new idrs_exception();
                 // Sent as 1 or 0 because the native side takes an int.
-                CPageSection2_SetHasLineBetweenColumns(m_classPointer, bValue ? (1):(0), ref ex);
-            if (ex.ErrorCode > 0)
+                CPageSection2_SetHasLineBetweenColumns(m_classPointer, bValue ? (1):(0), ref idrs_exception);
+            if (idrs_exception.ErrorCode > 0)
             {
-                throw new CIDRSException(ex);
+                throw new CIDRSException(idrs_exception);
             }
         }
         #endregion public functions
